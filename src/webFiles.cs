@@ -1,0 +1,922 @@
+namespace userwebfiles
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Drawing;
+    using System.IO;
+    using System.Runtime.InteropServices;
+    using System.Management;
+    using System.Threading;
+    using System.Web.Services.Protocols;
+    using System.Windows.Forms;
+    using CLIENTCERTCONTROLLib;
+
+    public partial class webFiles : Form
+    {
+        /// <summary>
+        /// Paints the row-header cell (column -1) itself: a background fill, a right and bottom
+        /// grid line, and a square file icon. Network-disk nodes carry a Tag and take the first
+        /// branch; local nodes have a null Tag and take the second.
+        /// </summary>
+        private void dgv_FileList_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if ((e.RowIndex >= 0) && (e.ColumnIndex == -1) && (this.fileTreeView.SelectedNode.Tag != null))
+            {
+                // Cell 1 holds the name that the shell is asked about. The shell resolves the icon
+                // from the extension, so the file does not have to exist locally.
+                string s = this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString();
+                string str2 = "1";
+                // Fallback stock icon from shell32, used when the row is not a plain file (str2 is
+                // not "1").
+                Icon icon = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
+                // Column 5 is read only when the bound table has more than five columns. Otherwise
+                // every row is treated as a file.
+                if (this.dgv_FileList.Columns.Count > 5)
+                {
+                    str2 = this.dgv_FileList.Rows[e.RowIndex].Cells[5].Value.ToString();
+                }
+                // The private "*inbox" list always shows file icons, whatever column 5 holds.
+                if (this.selectedNode.Tag.ToString() == "*inbox")
+                {
+                    str2 = "1";
+                }
+                if (str2 == "1")
+                {
+                    icon = GetIcon(s, false);
+                }
+                // The icon rectangle is square, with its side equal to the row height, so the icon
+                // scales with the row height.
+                Rectangle rect = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
+                using (Brush brush = new SolidBrush(this.dgv_FileList.GridColor))
+                {
+                    using (Brush brush2 = new SolidBrush(e.CellStyle.BackColor))
+                    {
+                        using (Pen pen = new Pen(brush, 2f))
+                        {
+                            e.Graphics.FillRectangle(brush2, e.CellBounds);
+                            // The three points draw the right edge and then the bottom edge,
+                            // replacing the grid lines that the default painting would have drawn.
+                            Point point = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
+                            Point point2 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
+                            Point point3 = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
+                            Point[] points = new Point[] { point, point2, point3 };
+                            e.Graphics.DrawLines(pen, points);
+                            e.Graphics.DrawIcon(icon, rect);
+                            // Setting Handled stops the default header painting, so the fill and
+                            // lines drawn above are the only ones shown.
+                            e.Handled = true;
+                        }
+                    }
+                    // Returning here keeps the local-disk branch below from painting over the
+                    // network row.
+                    return;
+                }
+            }
+            if ((e.RowIndex >= 0) && (e.ColumnIndex == -1) && (this.fileTreeView.SelectedNode.Tag == null))
+            {
+                // Local rows keep the name in cell 0. Drive rows look like "C:", and they get a
+                // trailing backslash so the shell returns the drive icon rather than failing on a
+                // relative path.
+                string path = this.dgv_FileList.Rows[e.RowIndex].Cells[0].Value.ToString();
+                if (path.IndexOf(":") == 1)
+                {
+                    path = path + @"\";
+                }
+                Icon iconLarge = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
+                // An empty size cell marks a directory row (InitLocalFileList writes "" for
+                // folders), so folders keep the stock icon. A drive row with a non-empty volume
+                // label also gets its icon from the shell.
+                if (this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString() != "")
+                {
+                    iconLarge = GetIcon(path, false);
+                }
+                Rectangle rectangle3 = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
+                using (Brush brush3 = new SolidBrush(this.dgv_FileList.GridColor))
+                {
+                    using (Brush brush4 = new SolidBrush(e.CellStyle.BackColor))
+                    {
+                        using (Pen pen2 = new Pen(brush3, 2f))
+                        {
+                            e.Graphics.FillRectangle(brush4, e.CellBounds);
+                            Point point4 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
+                            Point point5 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
+                            Point point6 = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
+                            Point[] array = new Point[] { point4, point5, point6 };
+                            e.Graphics.DrawLines(pen2, array);
+                            e.Graphics.DrawIcon(iconLarge, rectangle3);
+                            e.Graphics.DrawString("123", e.CellStyle.Font, Brushes.Crimson, (float) (e.CellBounds.Left + 20), (float) e.CellBounds.Top, StringFormat.GenericDefault);
+                            e.Handled = true;
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Appends the local "我的电脑" root as a second top-level node. Other code reaches it through
+        /// Nodes[1], so the network tree has to be added first as Nodes[0].
+        /// </summary>
+        private void GetLocalDiskTree()
+        {
+            this.fileTreeView.BeginUpdate();
+            TreeNode node = new TreeNode("我的电脑", 0, 0);
+            this.fileTreeView.Nodes.Add(node);
+            // Image indices: 1 is used for A:, 3 for G:, and 2 for every other drive. Both the
+            // normal and the selected image use the same index.
+            int num = 2;
+            int num2 = 2;
+            string[] logicalDrives = Directory.GetLogicalDrives();
+            for (int i = 0; i < logicalDrives.Length; i++)
+            {
+                if (logicalDrives[i] == @"A:\")
+                {
+                    num = 1;
+                    num2 = 1;
+                }
+                else if (logicalDrives[i] == @"G:\")
+                {
+                    num = 3;
+                    num2 = 3;
+                }
+                else
+                {
+                    num = 2;
+                    num2 = 2;
+                }
+                // "C:\" is trimmed to "C:" so that FullPath builds as "我的电脑\C:\dir". The trailing
+                // separator is added back where paths are resolved.
+                logicalDrives[i] = logicalDrives[i].Trim(new char[] { '\\' });
+                TreeNode node2 = new TreeNode(logicalDrives[i], num, num2);
+                this.fileTreeView.Nodes[1].Nodes.Add(node2);
+                // Each drive's first level of folders is loaded up front, so the expand glyph
+                // shows before the user opens the drive.
+                this.AddLocalDiskSubDirs(node2);
+            }
+            this.fileTreeView.EndUpdate();
+        }
+        /// <summary>
+        /// Refills tn with its immediate subfolders only. Deeper levels load lazily in
+        /// BeforeExpand, one level ahead of what the user sees.
+        /// </summary>
+        private void AddLocalDiskSubDirs(TreeNode tn)
+        {
+            tn.Nodes.Clear();
+            string str = tn.FullPath + @"\";
+            // Strips the five-character root prefix "我的电脑" plus its separator. Example:
+            // "我的电脑\C:\Windows\" becomes "C:\Windows\". This only holds for nodes under the local
+            // root.
+            str = str.Remove(0, 5);
+            DirectoryInfo info = new DirectoryInfo(str);
+            DirectoryInfo[] infoArray;
+            try
+            {
+                infoArray = info.GetDirectories();
+            }
+            catch
+            {
+                // An unreadable folder (for example, a drive not ready or access denied) just
+                // stays leafless, with no message shown.
+                return;
+            }
+            int imageIndex = 4;
+            int selectImageIndex = 5;
+            foreach (DirectoryInfo info2 in infoArray)
+            {
+                // Recycle-bin folders use image 6 in both states. Ordinary folders switch between
+                // 4 and 5 on selection.
+                if (((info2.Name == "RECYCLER") || (info2.Name == "RECYCLED")) || (info2.Name == "Recycled"))
+                {
+                    imageIndex = 6;
+                    selectImageIndex = 6;
+                }
+                else
+                {
+                    imageIndex = 4;
+                    selectImageIndex = 5;
+                }
+                TreeNode node = new TreeNode(info2.Name, imageIndex, selectImageIndex);
+                tn.Nodes.Add(node);
+            }
+        }
+        /// <summary>
+        /// Fills the grid with one row per logical disk from WMI. It replaces localFileList, which
+        /// changes the grid columns to the five drive columns.
+        /// </summary>
+        private void GetDriveList()
+        {
+            this.localFileList = new DataTable();
+            this.localFileList.Columns.Add("盘符");
+            this.localFileList.Columns.Add("卷标");
+            this.localFileList.Columns.Add("类型");
+            this.localFileList.Columns.Add("容量");
+            this.localFileList.Columns.Add("剩余空间");
+            foreach (ManagementObject obj2 in new ManagementObjectSearcher(new SelectQuery("select * from win32_logicaldisk")).Get())
+            {
+                DataRow row = this.localFileList.NewRow();
+                row[0] = obj2["name"].ToString();
+                try
+                {
+                    // Reading properties of a drive with no media can throw, for example an empty
+                    // optical drive. That case is shown as "设备未准备好" instead of aborting the whole
+                    // list.
+                    row[1] = obj2["VolumeName"].ToString();
+                }
+                catch
+                {
+                    row[1] = "设备未准备好";
+                }
+                try
+                {
+                    string dtype = obj2["DriveType"].ToString();
+                    // These are the Win32_LogicalDisk DriveType codes 0 through 6. Any other code
+                    // leaves the cell empty, because there is no default case.
+                    switch (dtype)
+                    {
+                        case "0":
+                            row[2] = "未知设备";
+                            break;
+
+                        case "1":
+                            row[2] = "未分区";
+                            break;
+
+                        //可移动磁盘
+                        case "2":
+                            row[2] = "可移动磁盘";
+                            break;
+
+                        //硬盘
+                        case "3":
+                            row[2] = "硬盘";
+                            break;
+
+                        //网络驱动器
+                        case "4":
+                            row[2] = "网络驱动器";
+                            break;
+
+                        //光驱
+                        case "5":
+                            row[2] = "光驱";
+                            break;
+
+                        //内存磁盘
+                        case "6":
+                            row[2] = "内存磁盘";
+                            break;
+                    }
+                }
+                catch
+                {
+                    row[2] = "未知类型";
+                }
+                try
+                {
+                    // Size and FreeSpace are null for a not-ready drive. The resulting exception
+                    // is caught and shown as not ready.
+                    row[3] = this.CountSize(Convert.ToInt64(obj2["Size"].ToString()));
+                }
+                catch
+                {
+                    row[3] = "设备未准备好";
+                }
+                try
+                {
+                    row[4] = this.CountSize(Convert.ToInt64(obj2["FreeSpace"].ToString()));
+                }
+                catch
+                {
+                    row[4] = "设备未准备好";
+                }
+                this.localFileList.Rows.Add(row);
+            }
+            this.dgv_FileList.DataSource = this.localFileList;
+        }
+        /// <summary>
+        /// Formats the number with group separators and counts the groups to pick a unit. Example:
+        /// "1234567" gives "1,234,567.00", which is three groups, so the result is "1.23 M". This
+        /// depends on the current culture using ',' as the group separator.
+        /// </summary>
+        private string GetSizeUseUnit(string size)
+        {
+            double num = Convert.ToDouble(size);
+            string str = num.ToString("N");
+            string[] strArray = str.Split(new char[] { ',' });
+            string str2 = "0";
+            switch (strArray.GetUpperBound(0))
+            {
+                case 0:
+                    return (strArray[0] + " 字节");
+
+                case 1:
+                    return (strArray[0] + "." + strArray[1].Substring(0, 2) + " K");
+
+                case 2:
+                    return (strArray[0] + "." + strArray[1].Substring(0, 2) + " M");
+
+                case 3:
+                    return (strArray[0] + "." + strArray[1].Substring(0, 2) + " G");
+
+                case 4:
+                    return (strArray[0] + "." + strArray[1].Substring(0, 2) + " T");
+            }
+            return str2;
+        }
+        /// <summary>
+        /// Binary units with two decimals. Example: 1536 gives "1.50 K" and 3221225472 gives "3.00
+        /// G". There is nothing above G, so terabytes are shown as thousands of G.
+        /// </summary>
+        private string CountSize(long Size)
+        {
+            string str = "";
+            long num = 0L;
+            num = Size;
+            if (num < 1024.0)
+            {
+                str = num.ToString("F2") + " Byte";
+            }
+            else if ((num >= 1024.0) && (num < 1048576L))
+            {
+                double num2 = ((double) num) / 1024.0;
+                str = num2.ToString("F2") + " K";
+            }
+            else if ((num >= 1048576L) && (num < 1073741824L))
+            {
+                double num3 = (((double) num) / 1024.0) / 1024.0;
+                str = num3.ToString("F2") + " M";
+            }
+            else if (num >= 1073741824L)
+            {
+                str = ((((double) num) / 1024.0) / 1024.0 / 1024.0).ToString("F2") + " G";
+            }
+            return str;
+        }
+        /// <summary>
+        /// Lists the folders and then the files of the node's local path into a new table. It
+        /// returns false when the folder or its files can't be read, so the caller skips the
+        /// history update.
+        /// </summary>
+        private bool InitLocalFileList(TreeNode tn)
+        {
+            this.localFileList = new DataTable();
+            this.localFileList.Columns.Add("文件名");
+            this.localFileList.Columns.Add("文件大小");
+            this.localFileList.Columns.Add("创建时间");
+            this.localFileList.Columns.Add("访问时间");
+            string str = tn.FullPath + @"\";
+            str = str.Remove(0, 5);
+            DirectoryInfo info = new DirectoryInfo(str);
+            try
+            {
+                foreach (DirectoryInfo info2 in info.GetDirectories())
+                {
+                    DataRow row = this.localFileList.NewRow();
+                    row[0] = info2.Name;
+                    row[1] = "";
+                    row[2] = info2.CreationTime.ToString();
+                    row[3] = info2.LastAccessTime.ToString();
+                    this.localFileList.Rows.Add(row);
+                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("设备未准备好");
+                // Only a failure to list folders shows a message. A later failure to list files
+                // returns false silently, leaving the grid bound to the old data.
+                return false;
+            }
+            DirectoryInfo info3 = new DirectoryInfo(str);
+            FileInfo[] infoArray;
+            try
+            {
+                infoArray = info3.GetFiles();
+            }
+            catch
+            {
+                return false;
+            }
+            foreach (FileInfo info4 in infoArray)
+            {
+                DataRow row2 = this.localFileList.NewRow();
+                string name = info4.Name;
+                // pagefile.sys is listed without size or dates, which avoids reading details of
+                // the locked page file.
+                if (!name.Equals("pagefile.sys"))
+                {
+                    row2[0] = name;
+                    row2[1] = this.CountSize(info4.Length);
+                    row2[2] = info4.CreationTime.ToString();
+                    row2[3] = info4.LastAccessTime.ToString();
+                }
+                else
+                {
+                    row2[0] = name;
+                    row2[1] = "未知大小";
+                    row2[2] = "未知日期";
+                    row2[3] = "未知日期";
+                }
+                this.localFileList.Rows.Add(row2);
+            }
+            this.dgv_FileList.DataSource = this.localFileList;
+            // The grid has to be bound before this loop, because the rows it styles are the grid
+            // rows created by the binding.
+            foreach (DataGridViewRow row3 in this.dgv_FileList.Rows)
+            {
+                string str3 = row3.Cells[0].Value.ToString();
+                string str4 = row3.Cells[1].Value.ToString();
+                // Files ending in ".icoffer" are tinted. Folder rows are skipped because their
+                // size cell is "".
+                if (((str4 != "") && (str3.IndexOf('.') != -1)) && (str3.Substring(str3.LastIndexOf('.')) == ".icoffer"))
+                {
+                    row3.DefaultCellStyle.BackColor = Color.FromArgb(0xff, 230, 220);
+                }
+            }
+            return true;
+        }
+        /// <summary>
+        /// When a node expands, its children are filled one level deeper, so their own expand
+        /// glyphs appear correctly.
+        /// </summary>
+        private void fileTreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
+        {
+            this.fileTreeView.BeginUpdate();
+            if (e.Node.Tag != null)
+            {
+                int level = e.Node.Level;
+                if (level > 0)
+                {
+                    // A network folder the user can't access is not expanded. isSelected makes the
+                    // following AfterSelect skip its own access-denied message, so the user sees
+                    // it only once.
+                    bool flag = this.CanAccessDir(e.Node.Tag.ToString());
+                    if (!flag)
+                    {
+                        this.canExpand = false;
+                        this.isSelected = true;
+                        this.fileTreeView.EndUpdate();
+                        return;
+                    }
+                    foreach (TreeNode node in e.Node.Nodes)
+                    {
+                        this.AddNetdiskSubDirNodes(node);
+                    }
+                }
+            }
+            else
+            {
+                foreach (TreeNode node2 in e.Node.Nodes)
+                {
+                    this.AddLocalDiskSubDirs(node2);
+                }
+            }
+            this.fileTreeView.EndUpdate();
+        }
+        private void fileTreeView_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            // lockOpration is set by the refresh before it rebuilds the tree. It makes the next
+            // AfterSelect do nothing once and then clears itself.
+            if (this.lockOpration)
+            {
+                this.lockOpration = false;
+            }
+            else
+            {
+                this.selectedNode = this.fileTreeView.SelectedNode;
+                this.selectedNodePath = this.selectedNode.FullPath;
+                // While a drag is in progress, hovering a node only highlights and expands it. The
+                // lists and history are left alone.
+                if (this.dragData != null)
+                {
+                    Thread.Sleep(100);
+                    bool flag;
+                    if (this.fileTreeView.SelectedNode.Tag != null)
+                    {
+                        flag = this.CanAccessDir(this.fileTreeView.SelectedNode.Tag.ToString());
+                        if (flag)
+                        {
+                            this.fileTreeView.SelectedNode.BackColor = Color.Gray;
+                            this.fileTreeView.SelectedNode.Expand();
+                        }
+                    }
+                    else
+                    {
+                        this.fileTreeView.SelectedNode.BackColor = Color.Gray;
+                        this.fileTreeView.SelectedNode.Expand();
+                    }
+                }
+                else
+                {
+                    bool flag2 = true;
+                    if (e.Node.Tag != null)
+                    {
+                        this.tsbt_localdecrypt.Enabled = false;
+                        this.tsbt_localencrypt.Enabled = false;
+                        this.tsbt_delete.Enabled = true;
+                        this.tsbt_NewDir.Enabled = true;
+                        this.tsbt_copy.Enabled = true;
+                        this.tsbt_cut.Enabled = true;
+                        string tag = this.fileTreeView.SelectedNode.Tag.ToString();
+                        bool flag3 = this.CanAccessDir(tag);
+                        if (!flag3)
+                        {
+                            if (!this.isSelected)
+                            {
+                                MessageBox.Show("对不起！您没有访问该文件夹的权限！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                this.MyOldNode = null;
+                            }
+                            this.isSelected = false;
+                            // The filter "PARENT_ID ='-1'" is used to show an empty list for a
+                            // denied folder.
+                            this.SetDgvForFileShared("PARENT_ID ='-1'");
+                            return;
+                        }
+                        this.dgv_FileList.Visible = true;
+                        // The network root (named by NetDiskInfos[0]) shows the top level,
+                        // PARENT_ID '0'. A child folder's Tag is its own ID, which becomes the
+                        // parent filter.
+                        if (e.Node.Text == Program.NetDiskInfos[0])
+                        {
+                            this.SetDgvForFileShared("PARENT_ID = '0'");
+                        }
+                        else
+                        {
+                            string str2 = e.Node.FullPath;
+                            // Strips the root name and its separator from FullPath. The result is
+                            // kept in str2.
+                            str2 = str2.Remove(0, Program.NetDiskInfos[0].Length + 1);
+                            string str3 = e.Node.Tag.ToString();
+                            // "*inbox" is the private list. Paste is disabled there, and the
+                            // private data source is used instead of a parent filter.
+                            if (str3 != "*inbox")
+                            {
+                                this.粘贴ToolStripMenuItem.Enabled = this.CopyFrom != null;
+                                this.tsbt_paste.Enabled = this.CopyFrom != null;
+                                string filter = string.Format("PARENT_ID ='{0}'", str3);
+                                this.SetDgvForFileShared(filter);
+                            }
+                            else
+                            {
+                                this.tsbt_paste.Enabled = false;
+                                this.粘贴ToolStripMenuItem.Visible = false;
+                                this.SetDgvForFilePrivate();
+                            }
+                        }
+                    }
+                    else if (e.Node.Text == "我的电脑")
+                    {
+                        this.tsbt_paste.Enabled = false;
+                        this.粘贴ToolStripMenuItem.Enabled = false;
+                        this.不解密下载ToolStripMenuItem.Visible = false;
+                        this.tsbt_delete.Enabled = false;
+                        this.tsbt_NewDir.Enabled = false;
+                        this.tsbt_copy.Enabled = false;
+                        this.tsbt_cut.Enabled = false;
+                        this.GetDriveList();
+                    }
+                    else
+                    {
+                        this.粘贴ToolStripMenuItem.Enabled = this.CopyFrom != null;
+                        this.tsbt_paste.Enabled = this.CopyFrom != null;
+                        this.dgv_FileList.DataSource = null;
+                        flag2 = this.InitLocalFileList(e.Node);
+                        this.tsbt_delete.Enabled = true;
+                        this.tsbt_NewDir.Enabled = true;
+                        this.tsbt_copy.Enabled = true;
+                        this.tsbt_cut.Enabled = true;
+                    }
+                    // The history is updated only when the list loaded. A failed local read leaves
+                    // the address bar unchanged.
+                    this.isClick = true;
+                    if (flag2)
+                    {
+                        this.isClick = true;
+                        string path = this.fileTreeView.SelectedNode.FullPath;
+                        object obj2 = new object();
+                        obj2 = path;
+                        // Rows.Find requires "浏览记录" to have a primary key. The path is the key, so
+                        // each visited path is added only once.
+                        DataRow row = this.ds_TempSet.Tables["浏览记录"].Rows.Find(obj2);
+                        if (row == null)
+                        {
+                            row = this.ds_TempSet.Tables["浏览记录"].NewRow();
+                            row[0] = path;
+                            // lockinsert is set just before the insert and the combo rebinding,
+                            // which can raise selection events.
+                            this.lockinsert = true;
+                            // New paths are inserted at index 0, so the address dropdown lists the
+                            // most recent paths first.
+                            this.ds_TempSet.Tables["浏览记录"].Rows.InsertAt(row, 0);
+                            this.tscb_address.ComboBox.DataSource = this.ds_TempSet.Tables["浏览记录"];
+                            this.tscb_address.ComboBox.DisplayMember = "record";
+                            ds_TempSet.Tables["浏览记录"].AcceptChanges();
+
+                        }
+                        this.tscb_address.ComboBox.Text = path;
+                        // Adds the path to the back/forward history only when it differs from the
+                        // current entry, so reselecting the same node adds no duplicate.
+                        if (path != ((string)this.ExploreHistory[this.HistoryIndex]))
+                        {
+                            this.UpdateExploreHistory(path);
+                        }
+                    }
+                    // The two tree roots have no parent, so "up one level" is disabled on them.
+                    if ((this.selectedNode == this.fileTreeView.Nodes[0]) || (this.selectedNode == this.fileTreeView.Nodes[1]))
+                    {
+                        this.tsbt_UpgradeDir.Enabled = false;
+                    }
+                    else
+                    {
+                        this.tsbt_UpgradeDir.Enabled = true;
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Returns a managed copy of the shell icon for fileName. The flags 0x110 and 0x111 differ
+        /// only in the small-icon bit. Clone() is taken before DestroyIcon, so the returned Icon
+        /// stays valid after the native handle is freed.
+        /// </summary>
+        private static Icon GetIcon(string fileName, bool isLargeIcon)
+        {
+            SHFILEINFO psfi = new SHFILEINFO();
+            if (isLargeIcon)
+            {
+                NativeMethods.SHGetFileInfo(fileName, 0, ref psfi, (uint) Marshal.SizeOf(psfi), 0x110);
+            }
+            else
+            {
+                NativeMethods.SHGetFileInfo(fileName, 0, ref psfi, (uint) Marshal.SizeOf(psfi), 0x111);
+            }
+            Icon icon = null;
+            try
+            {
+                icon = Icon.FromHandle(psfi.hIcon).Clone() as Icon;
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.ToString());
+                // If the clone fails, this returns before DestroyIcon runs, so that handle is not
+                // freed.
+                return null;
+            }
+            NativeMethods.DestroyIcon(psfi.hIcon);
+            return icon;
+        }
+        /// <summary>
+        /// Wraps the native ExtractIcon and returns null on failure. The Icon wraps the native
+        /// handle directly and is never destroyed here.
+        /// </summary>
+        protected virtual Icon myExtractIcon(string FileName, int iIndex)
+        {
+            try
+            {
+                IntPtr ptr;
+                ptr = NativeMethods.ExtractIcon(this.Handle, FileName, iIndex);
+                if (ptr != IntPtr.Zero)
+                {
+                    Icon gotIcon = Icon.FromHandle(ptr);
+                    return gotIcon;
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            return null;
+        }
+        protected virtual void SetIcon(ImageList imageList, string FileName, bool tf)
+        {
+            SHFILEINFO shinfo = new SHFILEINFO();
+            if (tf)
+            {
+                // The struct size is passed as a fixed 100 rather than Marshal.SizeOf. A return
+                // value of 0 means the shell found nothing, and then no image is added.
+                int num = (int)((IntPtr)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x4100));
+                try
+                {
+                    if (num > 0)
+                    {
+                        Icon icon = Icon.FromHandle(shinfo.hIcon);
+                        imageList.Images.Add(icon);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show(exception.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+            else
+            {
+                int num2 = (int)((IntPtr)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x101));
+                try
+                {
+                    if (num2 > 0)
+                    {
+                        Icon icon2 = Icon.FromHandle(shinfo.hIcon);
+                        imageList.Images.Add(icon2);
+                    }
+                }
+                catch (Exception exception2)
+                {
+                    MessageBox.Show(exception2.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+        }
+        /// <summary>
+        /// Copies src to tar through the shell, which shows a progress dialog and keeps undo. It
+        /// returns "" on success or an error text.
+        /// </summary>
+        private string CopyFileOrDir(string src, string tar)
+        {
+            SHFILEOPSTRUCT FileOp = new SHFILEOPSTRUCT();
+            FileOp.wFunc = wFunc.FO_COPY;
+            // SHFILEOPSTRUCT path fields are double-null-terminated lists. The extra "\0" ends the
+            // list after a single path.
+            FileOp.pFrom = src + "\0";
+            FileOp.pTo = tar + "\0";
+            FileOp.fFlags = Convert.ToUInt16(FILEOP_FLAGS.FOF_ALLOWUNDO);
+            FileOp.fAnyOperationsAborted = false;
+            FileOp.lpszProgressTitle = "正在复制...";
+            int n = NativeMethods.SHFileOperation(ref FileOp);
+            if (n == 0)
+            {
+                return string.Empty;
+            }
+            string s = GetErrorString(n);
+            return string.Format("{0}", s);
+        }
+        private string MoveFileOrDir(string src, string tar)
+        {
+            SHFILEOPSTRUCT FileOp = new SHFILEOPSTRUCT();
+            FileOp.wFunc = wFunc.FO_MOVE;
+            FileOp.pFrom = src + "\0";
+            FileOp.pTo = tar + "\0";
+            FileOp.fFlags = Convert.ToUInt16(FILEOP_FLAGS.FOF_ALLOWUNDO);
+            FileOp.fAnyOperationsAborted = false;
+            FileOp.lpszProgressTitle = "正在移动...";
+
+            int n = NativeMethods.SHFileOperation(ref FileOp);
+            if (n == 0)
+            {
+                return string.Empty;
+            }
+            string s = GetErrorString(n);
+            return string.Format("{0}", s);
+        }
+        /// <summary>
+        /// Sends src to the Recycle Bin where possible (FOF_ALLOWUNDO). On failure the error text
+        /// includes the path.
+        /// </summary>
+        public static string DeleteFileOrDir(string src)
+        {
+            SHFILEOPSTRUCT FileOp = new SHFILEOPSTRUCT();
+            FileOp.wFunc = wFunc.FO_DELETE;
+            FileOp.pFrom = src + "\0";
+            FileOp.fFlags = Convert.ToUInt16(FILEOP_FLAGS.FOF_ALLOWUNDO);
+            FileOp.fAnyOperationsAborted = false;
+            FileOp.lpszProgressTitle = "正在删除...";
+            int n = NativeMethods.SHFileOperation(ref FileOp);
+            if (n == 0)
+            {
+                return string.Empty;
+            }
+            string s = GetErrorString(n);
+            return string.Format("{0}({1})", s, src);
+        }
+        /// <summary>
+        /// SHFileOperation returns its own codes rather than GetLastError values. Known codes map
+        /// to messages, and any other code is shown in hex.
+        /// </summary>
+        private static string GetErrorString(int n)
+        {
+            if (n == 0)
+            {
+                return string.Empty;
+            }
+            string hexstr = n.ToString("X").ToUpper();
+
+            switch (hexstr)
+            {
+                case "74":
+                    return "The source is a root directory, which cannot be moved or renamed.";
+                case "76":
+                    return "Security settings denied access to the source.";
+                case "7C":
+                    return "The path in the source or destination or both was invalid.";
+                case "10000":
+                    return "An unspecified error occurred on the destination.";
+                case "402":
+                    return "An unknown error occurred. This is typically due to an invalid path in the source or destination. This error does not occur on Windows Vista and later.";
+            }
+            return "错误码：" + hexstr;
+        }
+        protected virtual void ListViewAB(int iii)
+        {
+        }
+        private void 大图标ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        private void 小图标ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        private void 详细列表ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        private void 加密本地文件ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        private void 解密本地文件ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        /// <summary>
+        /// Refresh works in three steps. First, any local edits to ds_AllFileList are pushed, to
+        /// the shared or private list depending on the current node. Then the full list is
+        /// reloaded. Finally the tree is rebuilt and the previous path is reselected. The service
+        /// returns "0" for success.
+        /// </summary>
+        private void 刷新toolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            string[] credentials = new string[] { Program.UserUKSN, Program.UserCompany, Program.UserRole };
+            string result = "0";
+            try
+            {
+                if (this.ds_AllFileList.GetChanges() != null)
+                {
+                    if (selectedNode.Tag.ToString() != "*inbox")
+                    {
+                        result = iCofferWebService.UpdateSharedFileList(credentials, this.ds_AllFileList);
+                    }
+                    else
+                    {
+                        result = iCofferWebService.UpdatePrivateFileList(Program.UserCompany, this.ds_AllFileList);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("更新文件列表失败！" + ex.ToString(), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (result != "0")
+            {
+                MessageBox.Show(result, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if(result == "0")
+            {
+                try
+                {
+                    // The reload happens only after a successful push, so unsent edits are not
+                    // overwritten by fresh server data.
+                    ds_AllFileList = iCofferWebService.GetAllFileDirList(credentials);
+
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("获取文件列表失败！" + ex.ToString(), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+            }
+            if (this.fileTreeView.SelectedNode.Tag != null)
+            {
+                string selnodepath = selectedNodePath;
+                try
+                {
+                    // GetNetDiskTree is called before GetLocalDiskTree, which keeps the network
+                    // tree at Nodes[0] and the local tree at Nodes[1].
+                    this.GetNetDiskTree();
+                    this.GetLocalDiskTree();
+                    //将先前的父节点展开
+                    TreeNode resnode = ExpandByPath(fileTreeView.Nodes[0], selnodepath);
+                    if (fileTreeView.SelectedNode != resnode)
+                    {
+                        this.fileTreeView.SelectedNode = resnode;
+                    }
+                }
+                catch(Exception ex)
+                {
+                    MessageBox.Show(ex.ToString());
+                }
+            }
+            else
+            {
+                string selnodepath = selectedNodePath;
+                //将先前的父节点展开
+                lockOpration = true;
+                this.fileTreeView.Nodes[1].Remove();
+                GetLocalDiskTree();
+
+                // Reselecting by path reopens the same folder. If it no longer exists, the node
+                // that ExpandByPath returns is selected instead.
+                TreeNode resnode = ExpandByPath(fileTreeView.Nodes[1], selnodepath);
+                if (fileTreeView.SelectedNode != resnode)
+                {
+                    this.fileTreeView.SelectedNode = resnode;
+                }
+            }
+        }
+
+
+
+    }
+}
