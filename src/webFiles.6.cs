@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Web;
 
-using userwebfiles.localAccessWebService;
 using System.Data.SqlClient;
 using System.Management;
 

@@ -1115,19 +1115,5 @@ namespace userwebfiles
         private void fileTreeView_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
         }
-
-        /// <summary>
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            // Disposes designer components only when called from Dispose(), not from a finalizer.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }
