@@ -302,13 +302,13 @@ namespace userwebfiles
                                 this.iCofferWebService.UpdateDepartment(key, ds_depart);
                                 ds_depart.Tables[0].AcceptChanges();
 
-                                // Staff rows whose column 4 equals the old name are rewritten to
+                                // Staff rows whose column 5 (部门名称) equals the old name are rewritten to
                                 // the new name.
                                 for (int i = 0; i < ds_personinfo.Tables[0].Rows.Count; i++)
                                 {
-                                    if (ds_personinfo.Tables[0].Rows[i][4].ToString() == DepartOrinalname)
+                                    if (ds_personinfo.Tables[0].Rows[i][5].ToString() == DepartOrinalname)
                                     {
-                                        ds_personinfo.Tables[0].Rows[i][4] = Departmentname;
+                                        ds_personinfo.Tables[0].Rows[i][5] = Departmentname;
                                     }
                                 }
                                 this.iCofferWebService.UpdatePersonInfos(key, ds_personinfo);
@@ -364,9 +364,9 @@ namespace userwebfiles
 
                         for (int i = 0; i < ds_personinfo.Tables[0].Rows.Count; i++)
                         {
-                            if (ds_personinfo.Tables[0].Rows[i][4].ToString() == DepartOrinalname)
+                            if (ds_personinfo.Tables[0].Rows[i][5].ToString() == DepartOrinalname)
                             {
-                                ds_personinfo.Tables[0].Rows[i][4] = Departmentname;
+                                ds_personinfo.Tables[0].Rows[i][5] = Departmentname;
                             }
                         }
                         this.iCofferWebService.UpdatePersonInfos(key, ds_personinfo);

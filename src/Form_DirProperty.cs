@@ -113,7 +113,7 @@ namespace userwebfiles
             [DllImport("User32.dll")]
             public static extern int DestroyIcon(IntPtr hIcon); //删除对象来清理内存，预防内存泄漏
             [DllImport("Shell32.dll", EntryPoint = "ExtractIcon")]
-            public static extern int ExtractIcon(IntPtr h, string strx, int ii);
+            public static extern IntPtr ExtractIcon(IntPtr h, string strx, int ii);
         }
 
         private void Form_DirProperty_Load(object sender, EventArgs e)

@@ -1044,11 +1044,10 @@ namespace userwebfiles
 
             for (int i = 0; i < drcUp.Length; i++)
             {
-                // Every queued row, including one waiting to download, is handed to
-                // GetUploadWorker, so it fills an upload slot and its UploadingTasks entry. The
-                // return value is 0 when all five upload workers are busy, else the slot number 1
-                // to 5.
-                int re = GetUploadWorker(drcUp[i]);   // 0~5
+                // A row waiting to upload is handed to GetUploadWorker, one waiting to download to
+                // GetDecryptDownloadWorker. The return value is 0 when all five workers of that
+                // kind are busy, else the slot number 1 to 5.
+                int re = drcUp[i][3].ToString() == "等待下载" ? GetDecryptDownloadWorker(drcUp[i]) : GetUploadWorker(drcUp[i]);   // 0~5
                 // The state changes only when a slot was found. With re == 0 the row keeps its
                 // waiting state and is picked up again by a later call.
                 if (re != 0 && drcUp[i][3].ToString() == "等待上传")

@@ -883,8 +883,7 @@ namespace userwebfiles
                             MessageBox.Show(changeInfo[0] + " 已经存在，请重新命名", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;
                         }
-                        // An empty size cell marks a folder. fileInfo is used for the folder log,
-                        // and it is filled only outside the inbox.
+                        // An empty size cell marks a folder.
                         if (dgv_FileList.SelectedRows[0].Cells[2].Value.ToString() == "")
                         {
                             DirChangedInfo = changeInfo;
@@ -893,7 +892,7 @@ namespace userwebfiles
                                 UpdateDirInfo();
                                 ///重命名文件夹
                                 String[] userInfo ={Program.UserUKSN,Program.UserName,Program.UserCompany};
-                                iCofferWebService.LOG_RenameFile(userInfo,fileInfo[1],selectedNodePath,"0");
+                                iCofferWebService.LOG_RenameFile(userInfo,changeInfo[0],selectedNodePath,"0");
                                 // The list is refreshed after every rename so the grid shows the
                                 // server state.
                                 刷新toolStripMenuItem_Click(sender, e);
