@@ -1690,7 +1690,5 @@ namespace userwebfiles
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Timer timer2;
         private Sunisoft.IrisSkin.SkinEngine skinEngine1;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size ClientSize;
     }
 }

@@ -166,11 +166,10 @@ namespace userwebfiles
             // "我的电脑\C:\Windows\" becomes "C:\Windows\". This only holds for nodes under the local
             // root.
             str = str.Remove(0, 5);
-            DirectoryInfo info = new DirectoryInfo(str);
             DirectoryInfo[] infoArray;
             try
             {
-                infoArray = info.GetDirectories();
+                infoArray = new DirectoryInfo(str).GetDirectories();
             }
             catch
             {
