@@ -117,7 +117,7 @@ namespace userwebfiles
             this.Name = "Form_ActivateiCoffer";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "激活企业版iCoffer";
+            this.Text = "激活企业版";
             this.ResumeLayout(false);
             this.PerformLayout();
 

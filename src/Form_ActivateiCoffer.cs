@@ -23,7 +23,7 @@ namespace userwebfiles
                 MessageBox.Show("请输入公司名称、网盘名称和激活码");
                 return;
             }
-            string key = iCofferWebService.ActivateiCoffer(Program.UserUKSN, textBox1.Text, textBox2.Text, textBox3.Text);
+            string key = iCofferWebService.ActivateEnterprise(Program.UserUKSN, textBox1.Text, textBox2.Text, textBox3.Text);
             if (key == null)
             {
                 MessageBox.Show("激活失败，请检查激活码", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -29,7 +29,7 @@ namespace userwebfiles
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(281, 12);
             this.label1.TabIndex = 0;
-            this.label1.Text = "iCoffer Enterprise 内侧版 宙合网络科技版权所有";
+            this.label1.Text = "企业网盘 Enterprise 内侧版";
             // 
             // gb_ok
             // 
@@ -58,7 +58,7 @@ namespace userwebfiles
             this.Name = "about";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "关于宙合网络科技";
+            this.Text = "关于";
             this.ResumeLayout(false);
             this.PerformLayout();
 

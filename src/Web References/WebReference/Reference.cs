@@ -282,9 +282,9 @@ namespace userwebfiles.WebReference {
             this.Invoke("UpdateDiskVolume", new object[] {company, newDisplayName});
         }
 
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ActivateiCoffer", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public string ActivateiCoffer(string uksn, string companyName, string diskName, string activationCode) {
-            object[] results = this.Invoke("ActivateiCoffer", new object[] {uksn, companyName, diskName, activationCode});
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ActivateEnterprise", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string ActivateEnterprise(string uksn, string companyName, string diskName, string activationCode) {
+            object[] results = this.Invoke("ActivateEnterprise", new object[] {uksn, companyName, diskName, activationCode});
             return ((string)(results[0]));
         }
     }
