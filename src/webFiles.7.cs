@@ -164,11 +164,11 @@ namespace userwebfiles
         /// <param name="e"></param>
         private void tscb_address_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // A set lockinsert flag means the address bar changed from code, not from the user, so
-            // this one event is swallowed and the flag is reset.
+            // A set lockinsert flag means the address bar is being changed from code, not from the
+            // user, so its events are swallowed until fileTreeView_AfterSelect resets the flag.
             if (lockinsert)
             {
-                lockinsert = false; return;
+                return;
             }
             // With a single history entry the selection can only be the current place, so there is
             // nothing to navigate to.

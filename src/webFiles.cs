@@ -611,6 +611,7 @@ namespace userwebfiles
 
                         }
                         this.tscb_address.ComboBox.Text = path;
+                        this.lockinsert = false;
                         // Adds the path to the back/forward history only when it differs from the
                         // current entry, so reselecting the same node adds no duplicate.
                         if (path != ((string)this.ExploreHistory[this.HistoryIndex]))

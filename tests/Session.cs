@@ -1,0 +1,108 @@
+// 测试辅助：像 Program.LoginCheck 那样登录（测试自己把公司临时标为已购买、已付费，登录后还原），
+// 像 Program.Main 那样创建主窗口，经反射调用私有的处理程序与字段，并在等待后台任务时处理消息。
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Store = companyService.Store;
+using userwebfiles.WebReference;
+
+namespace userwebfiles.Tests
+{
+    static class Session
+    {
+        public const string Company = "华远科技", Admin = "UK0001", Staff1 = "UK0002", Staff2 = "UK0003";
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static void Login(string uksn)
+        {
+            Store.SetLicence(Company, true, DateTime.Today.AddDays(30));
+            try
+            {
+                typeof(Program).GetField("iCofferWebService", All).SetValue(null, new Service());
+                Program.UserUKSN = uksn;
+                using (new ModalHelper())
+                {
+                    Assert.IsTrue((bool)typeof(Program).GetMethod("LoginCheck", All).Invoke(null, new object[] { uksn }));
+                }
+            }
+            finally
+            {
+                Store.SetLicence(Company, false, null);
+            }
+        }
+
+        /// <summary>登录后打开主窗口（Load 随 Show 运行）</summary>
+        public static webFiles Open(string uksn)
+        {
+            Login(uksn);
+            webFiles w = new webFiles();
+            w.Show();
+            Application.DoEvents();
+            return w;
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            try
+            {
+                return target.GetType().GetMethod(method, All).Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>以菜单或按钮的 Click 处理程序启动一项工作</summary>
+        public static void Click(object target, string handler)
+        {
+            Call(target, handler, null, EventArgs.Empty);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, All).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, All).SetValue(target, value);
+        }
+
+        /// <summary>处理消息，直到 done 为真（最多 seconds 秒）</summary>
+        public static void WaitFor(Func<bool> done, int seconds = 30)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.IsTrue(sw.Elapsed.TotalSeconds < seconds, "等待超时");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>选中网盘树中路径为 path（如 "华远科技网盘\公共资料"）的节点</summary>
+        public static TreeNode Select(webFiles w, string path)
+        {
+            TreeView tree = Get<TreeView>(w, "fileTreeView");
+            TreeNodeCollection nodes = tree.Nodes;
+            TreeNode node = null;
+            foreach (string part in path.Split('\\'))
+            {
+                node = null;
+                foreach (TreeNode n in nodes)
+                {
+                    if (n.Text == part) node = n;
+                }
+                Assert.IsNotNull(node, path);
+                node.Expand();
+                nodes = node.Nodes;
+            }
+            tree.SelectedNode = node;
+            Application.DoEvents();
+            return node;
+        }
+    }
+}
