@@ -97,7 +97,7 @@ namespace userwebfiles
 
         #endregion
 
-        private System.Windows.Forms.Label label1;
+        protected System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox textBox1;
         private Glass.GlassButton gb_ok;

@@ -24,7 +24,7 @@ namespace userwebfiles
             CLIENTCERTCONTROLLib.ClientControlClass ccc = new CLIENTCERTCONTROLLib.ClientControlClass();
             if (ccc.ISUKConnect() != 1)
             {
-                MessageBox.Show("请插入第一把管理E盾！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("请插入管理E盾！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             int ret = ccc.init("PROVIDE", textBox1.Text, "");

@@ -1,47 +1,14 @@
-using System;
-using System.Windows.Forms;
-
 namespace userwebfiles
 {
-    public partial class Form_TwoKey2 : Form
+    /// <summary>
+    /// 第二把管理E盾的验证，与第一把相同
+    /// </summary>
+    public class Form_TwoKey2 : Form_TwoKey1
     {
-        private bool okorcan;
-        public bool OkORCan { get { return okorcan; } set { okorcan = value; } }
-
         public Form_TwoKey2()
         {
-            InitializeComponent();
-            this.skinEngine1.SkinFile = "Skins\\Diamond\\DiamondBlue.ssk";
-        }
-
-        private void gb_ok_Click(object sender, EventArgs e)
-        {
-            if (textBox1.Text == "")
-            {
-                MessageBox.Show("请输入E盾密码");
-                return;
-            }
-            CLIENTCERTCONTROLLib.ClientControlClass ccc = new CLIENTCERTCONTROLLib.ClientControlClass();
-            if (ccc.ISUKConnect() != 1)
-            {
-                MessageBox.Show("请插入第二把管理E盾！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                return;
-            }
-            int ret = ccc.init("PROVIDE", textBox1.Text, "");
-            ccc.end();
-            if (ret != 0)
-            {
-                MessageBox.Show("E盾密码错误，请重新输入", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                textBox1.Text = "";
-                return;
-            }
-            okorcan = true;
-            this.Close();
-        }
-
-        private void gb_cancer_Click(object sender, EventArgs e)
-        {
-            this.Close();
+            this.label1.Text = "请插入第二把管理E盾，并输入其密码";
+            this.Text = "管理E盾验证（二）";
         }
     }
 }
