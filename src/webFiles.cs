@@ -904,6 +904,9 @@ namespace userwebfiles
                 //将先前的父节点展开
                 lockOpration = true;
                 this.fileTreeView.Nodes[1].Remove();
+                // Windows moves the selection off the removed branch here and that AfterSelect
+                // clears the flag; Mono raises none, so it is cleared here.
+                lockOpration = false;
                 GetLocalDiskTree();
 
                 // Reselecting by path reopens the same folder. If it no longer exists, the node
