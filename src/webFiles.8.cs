@@ -556,7 +556,8 @@ namespace userwebfiles
             {
                 if (saveFileDialog1.FileName != "")
                 {
-                    string fileNameReal = saveFileDialog1.FileName.Substring(saveFileDialog1.FileName.LastIndexOf("\\") + 1);
+                    // Path splits at the separator the dialog used ('\\' on Windows, '/' on Mono).
+                    string fileNameReal = Path.GetFileName(saveFileDialog1.FileName);
                     string filetypereal = Path.GetExtension(fileNameReal);
 
                     // The user may edit the name in the dialog. Anything that does not end in
@@ -567,7 +568,7 @@ namespace userwebfiles
                         return;
                     }
 
-                    string localPath = saveFileDialog1.FileName.Substring(0, saveFileDialog1.FileName.LastIndexOf("\\"));
+                    string localPath = Path.GetDirectoryName(saveFileDialog1.FileName);
                     // The full file path is remembered, and the next dialog opens from it.
                     this.saveFileDialogInitialDirectoryLast = saveFileDialog1.FileName;
 
