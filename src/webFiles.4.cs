@@ -804,7 +804,7 @@ namespace userwebfiles
             FileStream fs;
             try
             {
-                fs = new FileStream(pd, FileMode.OpenOrCreate, FileAccess.Write);
+                fs = new FileStream(pd, dataBlockStartPosition > 0 ? FileMode.OpenOrCreate : FileMode.Create, FileAccess.Write);
                 // 写入文件流位置从0开始，续传从关闭后的位置
                 fs.Position = dataBlockStartPosition;
             }
