@@ -172,11 +172,15 @@ namespace userwebfiles
                         }
                     }
                 }
-                // SetSelectedUsers checks list items, and each check raises listView1_ItemChecked,
-                // which replaces AllowedUserId and AllowedUserList. Both arrays are put back
-                // afterwards so the values passed to the constructor stay in force.
+                // SetSelectedUsers checks list items. Under Mono each check raises
+                // listView1_ItemChecked here, before Shown has filled AdminJobnum, and the null
+                // jobnum then breaks the combo's data source, so the handler is detached meanwhile.
+                // Both arrays are put back afterwards so the values passed to the constructor stay
+                // in force.
                 string[] temp = AllowedUserId;
+                this.lv_UserList.ItemChecked -= this.listView1_ItemChecked;
                 this.SetSelectedUsers(temp);
+                this.lv_UserList.ItemChecked += this.listView1_ItemChecked;
                 AllowedUserId = temp;
                 AllowedUserList = oldAllowedUserList;
                 this.comboBox1.DataSource = this.ComboBox1Source;
