@@ -213,12 +213,13 @@ namespace userwebfiles
         #region 辅助函数
         /// <summary>
         /// Each character of cutStr is a separate separator, not the whole string. For example,
-        /// cutStr ",;" splits "a,b;c" into three parts.
+        /// cutStr ",;" splits "a,b;c" into three parts. Empty parts are dropped, so an empty
+        /// user list gives no users.
         /// </summary>
         private string[] GetString(string str, string cutStr)
         {
             char[] seper = cutStr.ToCharArray();
-            string[] arr = str.Split(seper);
+            string[] arr = str.Split(seper, StringSplitOptions.RemoveEmptyEntries);
             return arr;
         }
 
