@@ -499,7 +499,7 @@ namespace userwebfiles
                     if (a == false)
                     {
                         fileTreeView.EndUpdate();
-                        oldNode.Collapse();
+                        e.Node.Collapse();
                         canExpand = true;
                     }
                 }
