@@ -143,7 +143,7 @@ namespace userwebfiles
                     }
                     if (file != "文件")
                     {
-                    sFileName = file;
+                    sFileName += file;
                     }
                     if (sFileName != null)
                     {
