@@ -17,6 +17,11 @@ namespace userwebfiles
 
         private void gb_ok_Click(object sender, EventArgs e)
         {
+            if (textBox1.Text.IndexOfAny("\\/:*?\"<>|'".ToCharArray()) >= 0)
+            {
+                MessageBox.Show("文件名中不能包含特殊字符！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             original_value = textBox1.Text;
             this.DialogResult = DialogResult.OK;
         }
