@@ -176,7 +176,7 @@ namespace userwebfiles.Tests
                     On<Form_ModifyDepartment>(f => { Fill(f, "textBox1", "市场部"); Session.Click(f, "gb_modify_Click"); }),
                     On<Form_DeleteDepartment>(f => Session.Click(f, "gb_ok_Click")));
 
-                CollectionAssert.IsSubsetOf(new[] { "请插入第一把管理E盾！", "E盾密码错误，请重新输入", "该部门已经存在",
+                CollectionAssert.IsSubsetOf(new[] { "请插入管理E盾！", "E盾密码错误，请重新输入", "该部门已经存在",
                     "对不起，该部门不能删除，请先删除该部门人员信息" }, seen);
                 Assert.IsFalse(seen.Contains("修改成功") || seen.Contains("删除成功"));
                 Assert.AreEqual(4, seen.Count(m => m == "管理E盾验证（一）"));

@@ -43,11 +43,22 @@ namespace userwebfiles.Tests
             return w;
         }
 
+        /// <summary>在 target 的类型及其基类中找私有成员</summary>
+        static T Member<T>(object target, Func<Type, T> find) where T : MemberInfo
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                T m = find(t);
+                if (m != null) return m;
+            }
+            return null;
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
             try
             {
-                return target.GetType().GetMethod(method, All).Invoke(target, args);
+                return Member(target, t => t.GetMethod(method, All)).Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
@@ -63,12 +74,12 @@ namespace userwebfiles.Tests
 
         public static T Get<T>(object target, string field)
         {
-            return (T)target.GetType().GetField(field, All).GetValue(target);
+            return (T)Member(target, t => t.GetField(field, All)).GetValue(target);
         }
 
         public static void Set(object target, string field, object value)
         {
-            target.GetType().GetField(field, All).SetValue(target, value);
+            Member(target, t => t.GetField(field, All)).SetValue(target, value);
         }
 
         /// <summary>处理消息，直到 done 为真（最多 seconds 秒）</summary>
