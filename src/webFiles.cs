@@ -903,6 +903,8 @@ namespace userwebfiles
                 string selnodepath = selectedNodePath;
                 //将先前的父节点展开
                 lockOpration = true;
+                // Windows 移除含选中节点的子树时改选别的节点（触发 AfterSelect），Mono 不改；先把选中移出
+                this.fileTreeView.SelectedNode = this.fileTreeView.Nodes[0];
                 this.fileTreeView.Nodes[1].Remove();
                 GetLocalDiskTree();
 
