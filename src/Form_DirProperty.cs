@@ -172,11 +172,14 @@ namespace userwebfiles
                         }
                     }
                 }
-                // SetSelectedUsers checks list items, and each check raises listView1_ItemChecked,
-                // which replaces AllowedUserId and AllowedUserList. Both arrays are put back
-                // afterwards so the values passed to the constructor stay in force.
+                // SetSelectedUsers checks list items. Both arrays are put back afterwards so the
+                // values passed to the constructor stay in force.
+                // Mono 在列表还没有句柄时也引发 ItemChecked（Windows 不引发），此时 AdminJobnum 尚空，
+                // 处理程序会把 null 绑定到 comboBox1 而抛出，所以勾选期间摘下处理程序。
                 string[] temp = AllowedUserId;
+                this.lv_UserList.ItemChecked -= this.listView1_ItemChecked;
                 this.SetSelectedUsers(temp);
+                this.lv_UserList.ItemChecked += this.listView1_ItemChecked;
                 AllowedUserId = temp;
                 AllowedUserList = oldAllowedUserList;
                 this.comboBox1.DataSource = this.ComboBox1Source;
