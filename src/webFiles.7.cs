@@ -685,15 +685,15 @@ namespace userwebfiles
                 }
                 else
                 {
-                    // Cancelling the close does not return here, so the exit log, the XML write
-                    // and the reminder below still run even though the window stays open.
+                    // 取消关闭：窗口留着，不记退出日志、不存列表、不提醒
                     e.Cancel = true;
+                    return;
                 }
             }
             // 记录日志
             string[] userInfo = new string[]    { Program.UserUKSN,Program.UserName,Program.UserCompany };
             // The exit is logged on the server and the state is written to disk after the close
-            // decision, on both branches and also when no task is pending.
+            // decision, also when no task is pending.
             iCofferWebService.LOG_Exit(userInfo);
             WriteStateToXML();
             //提醒退出证书
