@@ -15,6 +15,15 @@ namespace userwebfiles.Tests
         public const string Company = "华远科技", Admin = "UK0001", Staff1 = "UK0002", Staff2 = "UK0003";
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
+        /// <summary>上次运行留在程序目录（测试宿主的目录）里的传输列表不带进这次</summary>
+        static Session()
+        {
+            foreach (string uksn in new[] { Admin, Staff1, Staff2 })
+            {
+                System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, uksn + ".xml"));
+            }
+        }
+
         public static void Login(string uksn)
         {
             Store.SetLicence(Company, true, DateTime.Today.AddDays(30));
