@@ -52,13 +52,7 @@ namespace userwebfiles.Tests
                 modal.Answer = f =>
                 {
                     var mine = list.Where(x => x.Item1 == f.GetType()).ToList();
-                    if (mine.Count == 0)
-                    {
-                        // Mono 的消息框里 确定 按钮的 DialogResult 是 None，它是消息框的 AcceptButton
-                        Button ok = f.AcceptButton as Button;
-                        if (ok != null) ok.PerformClick();
-                        return ok != null;
-                    }
+                    if (mine.Count == 0) return false;
                     if (mine.Count > 1) list.Remove(mine[0]);
                     f.BeginInvoke((Action)(() =>
                     {

@@ -336,6 +336,7 @@ namespace userwebfiles.Tests
                     // 一个未完成的下载，如粘贴时加入的那样
                     DataTable tasks = Session.Get<DataSet>(w, "ds_TempSet").Tables["上传下载列表"];
                     tasks.Rows.Add("大文件.zip", "1.00 M", 40, "正在下载", "", "", "", "收件箱", Root, "D:\\华远科技\\x", 0L, 0L, 1, false, 3, "1048576");
+                    modal.Result = DialogResult.Cancel;
                     Session.Click(w, "关闭ToolStripMenuItem_Click");
                     // 取消：窗口与任务照旧，不记退出、不存列表、不提醒
                     CollectionAssert.AreEqual(new[] { "您有1个任务正在进行，要退出吗？" }, modal.Messages);
@@ -344,9 +345,8 @@ namespace userwebfiles.Tests
                     Assert.AreEqual(before, exits());
                     Assert.IsFalse(File.Exists(xml));
 
-                    // Mono 的消息框里“确定”不带 DialogResult（ModalHelper 找不到它就关掉消息框，等于“取消”），这里直接点它
                     modal.Messages.Clear();
-                    modal.Answer = f => f.Controls.OfType<Button>().Where(b => b.Text == "OK").Select(b => { b.PerformClick(); return b; }).Any();
+                    modal.Result = DialogResult.OK;
                     Session.Click(w, "关闭ToolStripMenuItem_Click");
                     CollectionAssert.AreEqual(new[] { "您有1个任务正在进行，要退出吗？", "为了您的数据安全，退出icoffer客户端，请退出您的E盾" }, modal.Messages);
                     Assert.IsTrue(w.IsDisposed);

@@ -82,14 +82,6 @@ namespace userwebfiles.Tests
             Assert.AreEqual(names.Length, g.SelectedRows.Count, string.Join(",", names));
         }
 
-        /// <summary>消息框答“是”（Mono 的消息框里“是”按钮的 DialogResult 为 None，按文字找）</summary>
-        static bool Yes(Form f)
-        {
-            Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "Yes");
-            if (b != null) b.PerformClick();
-            return b != null;
-        }
-
         static string At(webFiles w) { return Session.Get<TreeNode>(w, "selectedNode").FullPath; }
 
         /// <summary>
@@ -226,7 +218,7 @@ namespace userwebfiles.Tests
             int dir = Add("旧资料", 1, dir: true), inner = Add("里面的.txt", dir), file = Add("单个.txt", 1), mail = Mail(Session.Admin, "附件.txt");
             string[] gone = { BlockOf(Store.Share, inner), BlockOf(Store.Share, file), BlockOf(Store.Private, mail) };
             using (webFiles w = Session.Open(Session.Admin))
-            using (var modal = new ModalHelper { Answer = Yes })
+            using (var modal = new ModalHelper { Result = DialogResult.Yes })
             {
                 Session.Select(w, Root + "\\公共资料");
                 Rows(w, "旧资料", "单个.txt");
@@ -401,7 +393,7 @@ namespace userwebfiles.Tests
             int box = Add("机密", 1, dir: true, prot: true, acl: Session.Staff1), moved = Add("待移.txt", 1);
             int file = Add("方案.txt", box, prot: true), dir = Add("草稿", box, dir: true, prot: true);
             using (webFiles w = Session.Open(Session.Staff1))
-            using (var modal = new ModalHelper { Answer = Yes })
+            using (var modal = new ModalHelper { Result = DialogResult.Yes })
             {
                 Session.Select(w, Root + "\\公共资料");
                 Rows(w, "待移.txt");

@@ -68,9 +68,8 @@ namespace userwebfiles.Tests
             Session.Click(w, "粘贴ToolStripMenuItem_Click");
         }
 
-        /// <summary>消息框一律答“是”（Mono 的消息框按钮不带 DialogResult，故直接设窗体的结果）</summary>
-        static ModalHelper Yes() { return new ModalHelper { Answer = YesAnswer }; }
-        static bool YesAnswer(Form f) { return f.GetType().Name == "MessageBoxForm" && (f.DialogResult = DialogResult.Yes) == DialogResult.Yes; }
+        /// <summary>消息框一律答“是”</summary>
+        static ModalHelper Yes() { return new ModalHelper { Result = DialogResult.Yes }; }
 
         static void WaitDone(webFiles w) { Session.WaitFor(() => Tasks(w).Rows.Count == 0); }
 
@@ -156,7 +155,7 @@ namespace userwebfiles.Tests
             Func<string, object> field = n => typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dlg);
             return f =>
             {
-                if (YesAnswer(f)) return true;
+                if (f.GetType().Name == "MessageBoxForm") return false;
                 ((ComboBox)field("fileNameComboBox")).Text = path;
                 ((Button)field("openSaveButton")).PerformClick();
                 return true;
@@ -178,7 +177,7 @@ namespace userwebfiles.Tests
                 modal.Answer = SaveAs(w, Dir + "/down/t2密文.bin.icoffer");
                 Session.Click(w, "不解密下载ToolStripMenuItem_Click");
                 WaitDone(w);
-                modal.Answer = YesAnswer;
+                modal.Answer = null;
                 byte[] icoffer = File.ReadAllBytes(Dir + "/down/t2密文.bin.icoffer");
                 CollectionAssert.AreEqual(Convert.FromBase64String(webFiles.GetMd5Str(Session.Admin)).Concat(StoredBytes(Stored("t2密文.bin"))).ToArray(), icoffer);
 
