@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Store = companyService.Store;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using userwebfiles.WebReference;
@@ -85,6 +86,50 @@ namespace userwebfiles.Tests
             finally
             {
                 Store.SetLicence(Company, false, null);
+            }
+        }
+        [TestMethod]
+        public void ActivationIsRefusedAndStaffActivationIsRequested()
+        {
+            try
+            {
+                Store.SetLicence(Company, true, DateTime.Today.AddDays(30));
+                DataSet ds = Store.Load();
+                ds.Tables[Store.Company].Rows.Find(Company)["ACTIVATED"] = false;
+                ds.Tables[Store.Person].Rows.Find("UK0002")["ACTIVATED"] = false;
+                Store.Save(ds);
+                using (var modal = new ModalHelper())
+                {
+                    modal.Answer = f =>
+                    {
+                        if (!(f is Form_ActivateiCoffer)) return false;
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            foreach (string box in new[] { "textBox1", "textBox2", "textBox3" }) Session.Get<TextBox>(f, box).Text = "华远科技";
+                            Session.Click(f, "gb_ok_Click");
+                            f.Close();
+                        }));
+                        return true;
+                    };
+                    Assert.IsFalse(LoginCheck("UK0001", modal));
+                    Assert.IsNull(Get("KeyForAESFromDB"));
+                    CollectionAssert.AreEqual(new[] { "您的企业版iCoffer尚未激活，现在激活吗？", "激活企业版", "激活失败，请检查激活码" }, modal.Messages);
+
+                    modal.Messages.Clear();
+                    modal.Answer = null;
+                    Environment.SetEnvironmentVariable("EKEY_UKSN", "UK0002");
+                    Assert.IsFalse(LoginCheck("UK0002", modal));
+                    CollectionAssert.AreEqual(new[] { "您的帐户尚未激活，需要向超级管理员申请激活吗？", "激活申请发送成功，请等待超级管理员回复" }, modal.Messages);
+                    Assert.AreNotEqual("", Store.Load().Tables[Store.Person].Rows.Find("UK0002")["EXCHANGE_CERT"]);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EKEY_UKSN", null);
+                Store.SetLicence(Company, false, null);
+                DataSet ds = Store.Load();
+                ds.Tables[Store.Person].Rows.Find("UK0002")["ACTIVATED"] = true;
+                Store.Save(ds);
             }
         }
     }
