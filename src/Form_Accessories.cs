@@ -66,7 +66,7 @@ namespace userwebfiles
             long length = new FileInfo(localdir + "\\" + filename).Length;
             // 文件名, 大小, 进度, 状态, 速度, 已用时间, 剩余时间, 网盘位置, 本地位置, PathOnServer,
             // LocalStartPos, NetStartPos, WorkerNum, cut flag, block count, file length.
-            SendInfos.ItemArray = new object[] { filename, Form_NetDiskInfo.CountSize(length), 0, "正在发送", "", "", "", "收件箱", localdir, "",
+            SendInfos.ItemArray = new object[] { filename, webFiles.CountSize(length), 0, "正在发送", "", "", "", "收件箱", localdir, "",
                 0L, 0L, 0, false, 0, length.ToString() };
             webFiles wf = (webFiles)this.Owner;
             wf.recieverlist = receivers;

@@ -51,7 +51,7 @@ namespace userwebfiles
             iCofferService.Url = "http://" + Program.Url + ":8888/companyService/Service.asmx";
             tb_filename.Text = FileInfo[0];
             tb_location.Text = FileInfo[2];
-            tb_size.Text = FileInfo[3] == "未完成" ? FileInfo[3] : Form_NetDiskInfo.CountSize(Convert.ToInt64(FileInfo[3]));
+            tb_size.Text = FileInfo[3] == "未完成" ? FileInfo[3] : webFiles.CountSize(Convert.ToInt64(FileInfo[3]));
             tb_author.Text = FileInfo[4];
             tb_createtime.Text = FileInfo[5];
             tb_modifytime.Text = FileInfo[6];

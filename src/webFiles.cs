@@ -273,7 +273,7 @@ namespace userwebfiles
                 {
                     // Size and FreeSpace are null for a not-ready drive. The resulting exception
                     // is caught and shown as not ready.
-                    row[3] = this.CountSize(Convert.ToInt64(obj2["Size"].ToString()));
+                    row[3] = CountSize(Convert.ToInt64(obj2["Size"].ToString()));
                 }
                 catch
                 {
@@ -281,7 +281,7 @@ namespace userwebfiles
                 }
                 try
                 {
-                    row[4] = this.CountSize(Convert.ToInt64(obj2["FreeSpace"].ToString()));
+                    row[4] = CountSize(Convert.ToInt64(obj2["FreeSpace"].ToString()));
                 }
                 catch
                 {
@@ -325,7 +325,7 @@ namespace userwebfiles
         /// Binary units with two decimals. Example: 1536 gives "1.50 K" and 3221225472 gives "3.00
         /// G". There is nothing above G, so terabytes are shown as thousands of G.
         /// </summary>
-        private string CountSize(long Size)
+        internal static string CountSize(long Size)
         {
             string str = "";
             long num = 0L;
@@ -403,7 +403,7 @@ namespace userwebfiles
                 if (!name.Equals("pagefile.sys"))
                 {
                     row2[0] = name;
-                    row2[1] = this.CountSize(info4.Length);
+                    row2[1] = CountSize(info4.Length);
                     row2[2] = info4.CreationTime.ToString();
                     row2[3] = info4.LastAccessTime.ToString();
                 }
