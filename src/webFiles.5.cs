@@ -710,7 +710,7 @@ namespace userwebfiles
                         SetDgvForFilePrivate();
                     }
 
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     // Removal needs the row to show 100 progress. If no row matches, drs[0]
@@ -777,7 +777,7 @@ namespace userwebfiles
                         SetDgvForFilePrivate();
                     }
 
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     DataRow[] drs = ds_TempSet.Tables["上传下载列表"].Select("进度 = 100 and WorkerNum = 2 and 状态 = '正在上传'");
@@ -843,7 +843,7 @@ namespace userwebfiles
                         SetDgvForFilePrivate();
                     }
 
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     DataRow[] drs = ds_TempSet.Tables["上传下载列表"].Select("进度 = 100 and WorkerNum = 3 and 状态 = '正在上传'");
@@ -906,7 +906,7 @@ namespace userwebfiles
                         SetDgvForFilePrivate();
                     }
 
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     DataRow[] drs = ds_TempSet.Tables["上传下载列表"].Select("进度 = 100 and WorkerNum = 4 and 状态 = '正在上传'");
@@ -969,7 +969,7 @@ namespace userwebfiles
                         SetDgvForFilePrivate();
                     }
 
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     DataRow[] drs = ds_TempSet.Tables["上传下载列表"].Select("进度 = 100 and WorkerNum = 5 and 状态 = '正在上传'");
@@ -1022,7 +1022,7 @@ namespace userwebfiles
                 bool flag = bool.Parse(e.Result.ToString());
                 if (flag)
                 {
-                    this.fileTreeView.SelectedNode = this.lastDragNode;
+                    this.fileTreeView.SelectedNode = this.lastDragNode ?? this.fileTreeView.SelectedNode;
                     this.粘贴ToolStripMenuItem.Enabled = (this.CopyFrom != null);
                     this.tsbt_paste.Enabled = (this.CopyFrom != null);
                     DataRow[] drs = ds_TempSet.Tables["上传下载列表"].Select("进度 = 100 and WorkerNum = 1 and 状态 = '正在下载'");

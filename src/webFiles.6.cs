@@ -64,9 +64,10 @@ namespace userwebfiles
                 bool result = bool.Parse(e.Result.ToString());
                 if (result == true)
                 {
-                    // The tree goes back to the node that was the drop target, and paste is
-                    // enabled only while a copy source (CopyFrom) is still set.
-                    fileTreeView.SelectedNode = lastDragNode;
+                    // The tree goes back to the node that was the drop target (it stays as it is
+                    // when nothing was dropped), and paste is enabled only while a copy source
+                    // (CopyFrom) is still set.
+                    fileTreeView.SelectedNode = lastDragNode ?? fileTreeView.SelectedNode;
                     粘贴ToolStripMenuItem.Enabled = (CopyFrom == null) ? false : true;
                     tsbt_paste.Enabled = (CopyFrom == null) ? false : true;
 
@@ -131,7 +132,7 @@ namespace userwebfiles
                 bool result = bool.Parse(e.Result.ToString());
                 if (result == true)
                 {
-                    fileTreeView.SelectedNode = lastDragNode;
+                    fileTreeView.SelectedNode = lastDragNode ?? fileTreeView.SelectedNode;
                     粘贴ToolStripMenuItem.Enabled = (CopyFrom == null) ? false : true;
                     tsbt_paste.Enabled = (CopyFrom == null) ? false : true;
 
@@ -192,7 +193,7 @@ namespace userwebfiles
                 bool result = bool.Parse(e.Result.ToString());
                 if (result == true)
                 {
-                    fileTreeView.SelectedNode = lastDragNode;
+                    fileTreeView.SelectedNode = lastDragNode ?? fileTreeView.SelectedNode;
                     粘贴ToolStripMenuItem.Enabled = (CopyFrom == null) ? false : true;
                     tsbt_paste.Enabled = (CopyFrom == null) ? false : true;
 
@@ -253,7 +254,7 @@ namespace userwebfiles
                 bool result = bool.Parse(e.Result.ToString());
                 if (result == true)
                 {
-                    fileTreeView.SelectedNode = lastDragNode;
+                    fileTreeView.SelectedNode = lastDragNode ?? fileTreeView.SelectedNode;
                     粘贴ToolStripMenuItem.Enabled = (CopyFrom == null) ? false : true;
                     tsbt_paste.Enabled = (CopyFrom == null) ? false : true;
 
@@ -355,7 +356,7 @@ namespace userwebfiles
             {
                 return;
             }
-            fileTreeView.SelectedNode = lastDragNode;
+            fileTreeView.SelectedNode = lastDragNode ?? fileTreeView.SelectedNode;
         }
         #endregion
 

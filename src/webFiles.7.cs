@@ -107,8 +107,9 @@ namespace userwebfiles
             }
             vForm_NetDiskInfo.ShowDialog();
             // The info dialog can change the disk name, so the root node text is refreshed from
-            // NetDiskInfos[0].
+            // NetDiskInfos[0], and the path the refresh reselects is read again under the new name.
             fileTreeView.Nodes[0].Text = Program.NetDiskInfos[0];
+            selectedNodePath = fileTreeView.SelectedNode.FullPath;
             刷新toolStripMenuItem_Click(sender, e);           
         }
         /// <summary>

@@ -292,8 +292,8 @@ namespace userwebfiles
                                 if (st.Rows[i][2].ToString() != "未完成")
                                 {
                                     long filesize = Convert.ToInt64(st.Rows[i][2]);
-                                    // Index 1 keeps files up to 1 MB, which is 1,048,576 bytes.
-                                    if (filesize > 1024 * 1024)
+                                    // Index 1 keeps files up to 100 KB, which is 102,400 bytes.
+                                    if (filesize > 100 * 1024)
                                     {
                                         st.Rows.Remove(st.Rows[i]);
                                         i--;
@@ -387,8 +387,9 @@ namespace userwebfiles
                     MessageBox.Show("对不起，没有找到你要搜索的文件");
                     return;
                 }
-                // Columns 0 and 5 through 12 hold ids, flags and ACL data. They are hidden before
-                // the result is bound.
+                // Columns 0 and 5 through 12 hold ids, flags and ACL data. They are hidden after
+                // the result is bound, because binding rebuilds the columns.
+                dgv_FileList.DataSource = st;
                 dgv_FileList.Columns[0].Visible = false;
                 dgv_FileList.Columns[5].Visible = false;
                 dgv_FileList.Columns[6].Visible = false;
@@ -398,7 +399,6 @@ namespace userwebfiles
                 dgv_FileList.Columns[10].Visible = false;
                 dgv_FileList.Columns[11].Visible = false;
                 dgv_FileList.Columns[12].Visible = false;
-                dgv_FileList.DataSource = st;
             }
 
         }
@@ -498,11 +498,11 @@ namespace userwebfiles
                     bool a = CanAccessDir(e.Node.Tag.ToString());
                     if (a == false)
                     {
-                        fileTreeView.EndUpdate();
                         e.Node.Collapse();
                         canExpand = true;
                     }
                 }
+                fileTreeView.EndUpdate();
             }
         }
 
@@ -782,9 +782,7 @@ namespace userwebfiles
         private void timer1_Tick(object sender, EventArgs e)
         {
 
-            // The timer stops itself on every tick, and the 2000 ms interval applies only if it is
-            // restarted.
-            timer1.Enabled = false;
+            // The timer keeps checking; after the first tick it checks every 2000 ms.
             timer1.Interval = 2000;
 
             long returnTime = GetLastInputTime();

@@ -219,6 +219,7 @@ namespace userwebfiles.Tests
             using (webFiles w = Session.Open(Session.Admin))
             {
                 string[] shown = null;
+                Session.Select(w, "华远科技网盘\\研发项目");
                 Run(w, "网盘信息ToolStripMenuItem_Click",
                     On<Form_NetDiskInfo>(f =>
                     {
@@ -232,6 +233,9 @@ namespace userwebfiles.Tests
                 Assert.AreEqual("华远云盘", DiskName());
                 Assert.AreEqual("华远云盘", Program.NetDiskInfos[0]);
                 Assert.AreEqual("华远云盘", Session.Get<TreeView>(w, "fileTreeView").Nodes[0].Text);
+                // 刷新回到改名后的同一个文件夹，文件列表照常画
+                Assert.AreEqual("华远云盘\\研发项目", Session.Get<TreeView>(w, "fileTreeView").SelectedNode.FullPath);
+                Session.Paint(Session.Get<DataGridView>(w, "dgv_FileList"));
             }
             // 普通用户看不到 修改名称
             using (webFiles w = Session.Open(Session.Staff1))

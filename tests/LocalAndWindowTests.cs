@@ -147,10 +147,7 @@ namespace userwebfiles.Tests
                 {
                     Session.Select(w, node);
                     painted = 0;
-                    using (Bitmap bmp = new Bitmap(grid.Width, grid.Height))
-                    {
-                        grid.DrawToBitmap(bmp, new Rectangle(Point.Empty, grid.Size));
-                    }
+                    Session.Paint(grid);
                     Assert.AreEqual(grid.Rows.Count, painted, node);
                 }
                 // 绘制中的异常会弹出异常对话框
@@ -211,6 +208,8 @@ namespace userwebfiles.Tests
                     Session.Call(w, "dgv_FileList_CellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(1, grid.CurrentRow.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
                     DataTable tasks = Session.Get<DataSet>(w, "ds_TempSet").Tables["上传下载列表"];
                     Session.WaitFor(() => tasks.Select("文件名='方案.doc'").Length == 0);
+                    // 下载完成后树上仍选着节点，文件列表照常画
+                    Session.Paint(grid);
                     CollectionAssert.AreEqual(new[] { "附件信息", "保存附件" }, modal.Messages);
                     CollectionAssert.AreEqual(new[] { "方案.doc", "张敏", "请查收" }, new[] { info[0], info[3], info[5] });
                     CollectionAssert.AreEqual(data, File.ReadAllBytes(Root + "/recv/方案.doc"));
@@ -236,20 +235,6 @@ namespace userwebfiles.Tests
             return old;
         }
 
-        /// <summary>打开窗口，等 timer1 的空闲检查走过（它只走一次）。Xvfb 上没有输入，空闲过一分钟后这次检查会
-        /// 自动锁定、藏起窗口；那样就像解锁那样让它回来</summary>
-        static webFiles OpenShown(string uksn)
-        {
-            webFiles w = Session.Open(uksn);
-            Session.WaitFor(() => !Session.Get<System.Windows.Forms.Timer>(w, "timer1").Enabled);
-            if (Session.Get<bool>(w, "lockLag"))
-            {
-                Session.Set(w, "lockLag", false);
-                w.Visible = true;
-            }
-            return w;
-        }
-
         /// <summary>Xvfb 上没有窗口管理器，Mono 只在它报告时重读窗口状态，否则一直答最先读到的 Normal；
         /// 这里代它报告（隐藏的窗口于是答程序设的状态）</summary>
         static void WindowManagerReports(Form f)
@@ -265,7 +250,7 @@ namespace userwebfiles.Tests
             string uksn = Env("EKEY_UKSN", Session.Admin), pin = Env("EKEY_PIN", "8642");
             try
             {
-                using (webFiles w = OpenShown(Session.Admin))
+                using (webFiles w = Session.Open(Session.Admin))
                 using (ModalHelper modal = new ModalHelper())
                 {
                     int tries = 0;
@@ -290,6 +275,10 @@ namespace userwebfiles.Tests
                     Assert.IsTrue(w.Visible);
                     Assert.AreEqual(FormWindowState.Normal, w.WindowState);
                     Assert.IsFalse(Session.Get<bool>(w, "lockLag"));
+
+                    // 打开后一分钟没有输入：空闲检查自己锁定，藏起窗口
+                    Session.WaitFor(() => !w.Visible, 75);
+                    Assert.IsTrue(Session.Get<bool>(w, "lockLag"));
                 }
             }
             finally
@@ -382,7 +371,7 @@ namespace userwebfiles.Tests
         [TestMethod]
         public void FolderPaneAndMainMenuToggle()
         {
-            using (webFiles w = OpenShown(Session.Staff2))
+            using (webFiles w = Session.Open(Session.Staff2))
             {
                 SplitContainer split = Session.Get<SplitContainer>(w, "splitContainer1");
                 MenuStrip menu = Session.Get<MenuStrip>(w, "menuStrip1");

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -21,6 +22,11 @@ namespace userwebfiles.Tests
                 Assert.AreEqual(4, tree.Nodes[0].Nodes.Count);
 
                 Session.Select(w, "华远科技网盘\\研发项目");
+                // 展开后树照常重画：每个节点画在它的位置上，点在那里得到的就是它
+                foreach (TreeNode n in tree.Nodes[0].Nodes.Cast<TreeNode>().Concat(new[] { tree.Nodes[1] }))
+                {
+                    Assert.AreSame(n, tree.GetNodeAt(n.Bounds.X + 1, n.Bounds.Y + 1), n.Text);
+                }
                 DataGridView grid = Session.Get<DataGridView>(w, "dgv_FileList");
                 Assert.AreEqual("设计文档", grid.Rows[0].Cells[1].Value);
             }

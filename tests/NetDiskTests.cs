@@ -34,12 +34,12 @@ namespace userwebfiles.Tests
         }
 
         /// <summary>准备：共享表加一行（文件带一个块文件），返回编号</summary>
-        static int Add(string name, int parent, bool dir = false, bool prot = false, string leader = "", string acl = "")
+        static int Add(string name, int parent, bool dir = false, bool prot = false, string leader = "", string acl = "", string size = null)
         {
             DataSet ds = Store.Load();
             string path = dir ? "" : "D:\\华远科技\\" + Guid.NewGuid().ToString("N") + ".icoffer";
             if (!dir) File.WriteAllBytes(Store.BlockFile(path), new byte[Store.BlockSize]);
-            DataRow r = ds.Tables[Store.Share].Rows.Add(null, name, dir ? "0" : Store.BlockSize.ToString(), DateTime.Now, DateTime.Now,
+            DataRow r = ds.Tables[Store.Share].Rows.Add(null, name, dir ? "0" : size ?? Store.BlockSize.ToString(), DateTime.Now, DateTime.Now,
                 dir ? "0" : "1", Session.Admin, parent.ToString(), path, leader, acl, prot, Session.Company, "张敏");
             Store.Save(ds);
             return (int)r["FILE_ID"];
@@ -309,22 +309,30 @@ namespace userwebfiles.Tests
             using (webFiles w = Session.Open(Session.Admin))
             using (var modal = new ModalHelper())
             {
+                string name = null;
                 modal.Answer = f =>
                 {
                     if (!(f is Form_FileProperty)) return false;
-                    Session.Get<TextBox>(f, "tb_filename").Text = "规格书.txt";
-                    Session.Get<CheckBox>(f, "cb_protected").Checked = true;
+                    if (name != null) Session.Get<TextBox>(f, "tb_filename").Text = name;
+                    CheckBox prot = Session.Get<CheckBox>(f, "cb_protected");
+                    prot.Checked = !prot.Checked;
                     Session.Click(f, "btn_OK_Click");
                     return true;
                 };
                 Session.Select(w, Root + "\\研发项目");
+                // 只改 受保护
                 Rows(w, "规格.txt");
                 Session.Click(w, "属性ToolStripMenuItem_Click");
-                CollectionAssert.AreEqual(new[] { "文件 属性" }, modal.Messages);
+                Assert.AreEqual(true, Share(id)["PROTECTED"]);
+                // 名称与 受保护 一起改
+                name = "规格书.txt";
+                Rows(w, "规格.txt");
+                Session.Click(w, "属性ToolStripMenuItem_Click");
+                CollectionAssert.AreEqual(new[] { "文件 属性", "文件 属性" }, modal.Messages);
             }
             DataRow r = Share(id);
             Assert.AreEqual("规格书.txt", r["FILENAME"]);
-            Assert.AreEqual(true, r["PROTECTED"]);
+            Assert.AreEqual(false, r["PROTECTED"]);
         }
 
         /// <summary>搜索时再问一次是否管理员（GetiCofferInfo），要公司已购买：测试自己设（登录后），结束时随库还原</summary>
@@ -333,9 +341,9 @@ namespace userwebfiles.Tests
         [TestMethod]
         public void SearchSimpleHidesProtectedFolderFilesAndAdvancedFiltersByType()
         {
-            Add("年度预算.xls", 1);
+            Add("年度预算.xls", 1, size: "200000");
             Add("预算草案.doc", 1);
-            Add("研发预算.xls", 2);
+            Add("研发预算.xls", 2, size: "80000");
             using (webFiles w = Session.Open(Session.Staff2))
             {
                 Bought();
@@ -351,6 +359,13 @@ namespace userwebfiles.Tests
                 Session.Get<ToolStripItem>(w, "tscb_FileType").Text = ".xls";
                 Session.Click(w, "tsbt_search_Click");
                 CollectionAssert.AreEquivalent(new[] { "年度预算.xls", "研发预算.xls" }, Names(w));
+                // 结果不显示编号、路径、标志与权限列
+                CollectionAssert.AreEqual(new[] { "FILENAME", "FILE_SIZE", "CREATE_TIME", "MODIFY_TIME", "AUTHOR_NAME" },
+                    Grid(w).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name).ToArray());
+                // 小（小于100KB）
+                Session.Get<ToolStripComboBox>(w, "tscb_FileSize").SelectedIndex = 1;
+                Session.Click(w, "tsbt_search_Click");
+                CollectionAssert.AreEqual(new[] { "研发预算.xls" }, Names(w));
             }
         }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Store = companyService.Store;
@@ -42,10 +43,24 @@ namespace userwebfiles.Tests
             }
         }
 
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] static extern int XResetScreenSaver(IntPtr display);
+        [DllImport("libX11.so.6")] static extern int XSync(IntPtr display, bool discard);
+        static IntPtr display;
+
+        /// <summary>像用户刚有过输入那样把 X 的空闲时间归零（Xvfb 上没有输入，空闲满一分钟窗口就自动锁定）</summary>
+        public static void Input()
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(null);
+            XResetScreenSaver(display);
+            XSync(display, false);
+        }
+
         /// <summary>登录后打开主窗口（Load 随 Show 运行）</summary>
         public static webFiles Open(string uksn)
         {
             Login(uksn);
+            Input();
             webFiles w = new webFiles();
             w.Show();
             Application.DoEvents();
@@ -100,6 +115,15 @@ namespace userwebfiles.Tests
                 Assert.IsTrue(sw.Elapsed.TotalSeconds < seconds, "等待超时");
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>把控件画进一张位图（画的过程中出错则抛出）</summary>
+        public static void Paint(Control c)
+        {
+            using (var bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, c.ClientRectangle);
             }
         }
 

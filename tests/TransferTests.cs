@@ -71,7 +71,12 @@ namespace userwebfiles.Tests
         /// <summary>消息框一律答“是”</summary>
         static ModalHelper Yes() { return new ModalHelper { Result = DialogResult.Yes }; }
 
-        static void WaitDone(webFiles w) { Session.WaitFor(() => Tasks(w).Rows.Count == 0); }
+        /// <summary>等传输列表空了；完成后文件列表照常画</summary>
+        static void WaitDone(webFiles w)
+        {
+            Session.WaitFor(() => Tasks(w).Rows.Count == 0);
+            Session.Paint(Session.Get<DataGridView>(w, "dgv_FileList"));
+        }
 
         static DataRow Stored(string name, string parent = "1")
         {
