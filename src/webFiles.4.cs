@@ -48,7 +48,7 @@ namespace userwebfiles
             if (Convert.ToInt64(Program.NetDiskInfos[4]) < fileLength)
             {
                 MessageBox.Show("对不起，您的空间容量已达上限！");
-                dr[3] = "暂停上传";
+                this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
                 return false;
             }
             if (filePath.IndexOf(".icoffer") > 0)
@@ -70,7 +70,7 @@ namespace userwebfiles
                 if (Convert.ToBase64String(md5) != GetMd5Str(Program.UserUKSN))
                 {
                     MessageBox.Show("对不起，不能上传其他用户的文件！");
-                    ds_TempSet.Tables["上传下载列表"].Rows.Remove(dr);
+                    this.Invoke((MethodInvoker)delegate { ds_TempSet.Tables["上传下载列表"].Rows.Remove(dr); });
                     return false;
                 }
                 string[] fileIdAndPath = new string[2];
@@ -88,7 +88,7 @@ namespace userwebfiles
                         fileIdAndPath = iCofferWebService.uploadWebFilesALL1(userInfo, fileInfor, Program.serviceDiskForUpload, backgroundWorkerNum);
 
                     }
-                    dr[9] = fileIdAndPath[1];
+                    this.Invoke((MethodInvoker)delegate { dr[9] = fileIdAndPath[1]; });
                 }
                 else if (dr[7].ToString() != "收件箱") // 如果不是个人面文件，则在WebServices中查找文件GUID
                 {
@@ -99,7 +99,7 @@ namespace userwebfiles
                     catch (Exception ee)
                     {
                         MessageBox.Show(ee.ToString());
-                        dr[3] = "暂停上传";
+                        this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
                         return false;
                     }
                     
@@ -160,44 +160,47 @@ namespace userwebfiles
                         }
                         if (serverReturnValue)
                         {
-                            //传输块，计算当前剩余时间和传输速率  到－由于IC PDF等文件有很多小的数据报，因此不用考虑在此乘2
-                            //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
-                            dt4 = DateTime.Now;
-                            TimeSpan ts3 = dt4 - dt3;
-                            double timecost = fileWriteTime * avgrage + ts3.TotalSeconds * (1 - avgrage);
-                            string fileTime = (131.088 / (timecost)).ToString();
-                            if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                            this.Invoke((MethodInvoker)delegate
                             {
-                                fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
-                            }
-                            dr[4] = fileTime + "KB/S";
-                            fileWriteTime = timecost;
+                                //传输块，计算当前剩余时间和传输速率  到－由于IC PDF等文件有很多小的数据报，因此不用考虑在此乘2
+                                //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
+                                dt4 = DateTime.Now;
+                                TimeSpan ts3 = dt4 - dt3;
+                                double timecost = fileWriteTime * avgrage + ts3.TotalSeconds * (1 - avgrage);
+                                string fileTime = (131.088 / (timecost)).ToString();
+                                if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                                {
+                                    fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
+                                }
+                                dr[4] = fileTime + "KB/S";
+                                fileWriteTime = timecost;
 
-                            // 计算主线已传输的字节数					
-                            workDonePrevious += fileDataByes.Length;
+                                // 计算主线已传输的字节数					
+                                workDonePrevious += fileDataByes.Length;
 
-                            // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
-                            double ggg = (fileLength - workDonePrevious) * timecost / 131088d;
-                            TimeSpan tsUpload = TimeSpan.FromSeconds(ggg);
-                            dr[6] = tsUpload.ToString();
+                                // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
+                                double ggg = (fileLength - workDonePrevious) * timecost / 131088d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(ggg);
+                                dr[6] = tsUpload.ToString();
 
-                            // 如果文件长度=0，进度条置100
-                            if (fileLength == 0)
-                            {
-                                percentage = 100;
-                            }
-                            // 如果文件长度!=0，计算百分比
-                            else
-                            {
-                                percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
-                            }
+                                // 如果文件长度=0，进度条置100
+                                if (fileLength == 0)
+                                {
+                                    percentage = 100;
+                                }
+                                // 如果文件长度!=0，计算百分比
+                                else
+                                {
+                                    percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
+                                }
 
-                            // DataRow 进度条当前值
-                            dr[2] = percentage;
-                            // DataRow 已经传输的长度
-                            dr[10] = workDonePrevious;
-                            // DataRow 当前上传到第几块了
-                            dr[14] = thisPart;
+                                // DataRow 进度条当前值
+                                dr[2] = percentage;
+                                // DataRow 已经传输的长度
+                                dr[10] = workDonePrevious;
+                                // DataRow 当前上传到第几块了
+                                dr[14] = thisPart;
+                            });
                         }
                         else
                         {
@@ -238,49 +241,52 @@ namespace userwebfiles
                         }
                         if (serverReturnValue)
                         {
-                            //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
-                            //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
-                            //传输块后当前时间
-                            dt6 = DateTime.Now;
-                            //计算传输块前后时间差
-                            TimeSpan ts4 = dt6 - dt5;
-                            //传输时间加权计算
-                            double timecost = fileWriteTime * avgrage + ts4.TotalSeconds * (1 - avgrage);
-                            //传输速率计算
-                            string fileTime = (uploadLength / (timecost * 1000)).ToString();
-
-                            if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                            this.Invoke((MethodInvoker)delegate
                             {
-                                fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
-                            }
-                            dr[4] = fileTime + "KB/S";
-                            //更新时间值
-                            fileWriteTime = timecost;
+                                //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
+                                //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
+                                //传输块后当前时间
+                                dt6 = DateTime.Now;
+                                //计算传输块前后时间差
+                                TimeSpan ts4 = dt6 - dt5;
+                                //传输时间加权计算
+                                double timecost = fileWriteTime * avgrage + ts4.TotalSeconds * (1 - avgrage);
+                                //传输速率计算
+                                string fileTime = (uploadLength / (timecost * 1000)).ToString();
 
-                            // 计算主线程传输的字节数
-                            workDonePrevious += uploadChunk;
+                                if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                                {
+                                    fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
+                                }
+                                dr[4] = fileTime + "KB/S";
+                                //更新时间值
+                                fileWriteTime = timecost;
 
-                            // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                            double vv = (fileLength - workDonePrevious) * timecost / 131088d;
-                            TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
-                            dr[6] = tsUpload.ToString().Substring(0, 8);
+                                // 计算主线程传输的字节数
+                                workDonePrevious += uploadChunk;
 
-                            // 如果文件长度=0，进度条置100
-                            if (fileLength == 0)
-                            {
-                                percentage = 100;
-                            }
-                            // 如果文件长度!=0，计算百分比
-                            else
-                            {
-                                percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
-                            }
+                                // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
+                                double vv = (fileLength - workDonePrevious) * timecost / 131088d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                dr[6] = tsUpload.ToString().Substring(0, 8);
+
+                                // 如果文件长度=0，进度条置100
+                                if (fileLength == 0)
+                                {
+                                    percentage = 100;
+                                }
+                                // 如果文件长度!=0，计算百分比
+                                else
+                                {
+                                    percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
+                                }
 
 
-                            // DataRow 进度条当前值
-                            dr[2] = percentage;
-                            // DataRow 当前上传到第几块了
-                            dr[14] = thisPart;
+                                // DataRow 进度条当前值
+                                dr[2] = percentage;
+                                // DataRow 当前上传到第几块了
+                                dr[14] = thisPart;
+                            });
                         }
                         else
                         {
@@ -334,7 +340,7 @@ namespace userwebfiles
                         //  ws中 创建文件后返回文件夹路径 路径由服务器端控制，不由上传文件地址控制
                         fileIdAndPath = iCofferWebService.uploadWebFilesALL1(userInfo, fileInfor, Program.serviceDiskForUpload, backgroundWorkerNum);
                     }
-                    dr[9] = fileIdAndPath[1];
+                    this.Invoke((MethodInvoker)delegate { dr[9] = fileIdAndPath[1]; });
                 }
                 else if (dr[7].ToString() != "收件箱")
                 {
@@ -345,7 +351,7 @@ namespace userwebfiles
                     catch (Exception ee)
                     {
                         MessageBox.Show(ee.ToString());
-                        dr[3] = "暂停上传";
+                        this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
                         return false;
                     }
                 }
@@ -412,55 +418,58 @@ namespace userwebfiles
                         // 如果传到的字节长度等于已传的字节长度
                         if (serverReturnValue)
                         {
-                            //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
-                            //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
-                            dt2 = DateTime.Now;
-                            //计算传输块前后时间差
-                            TimeSpan ts1 = dt2 - dt1;
-                            //传输时间加权计算
-                            double timecost = fileWriteTime * avgrage + ts1.TotalSeconds * (1 - avgrage);
-                            //传输速率计算
-                            string fileTime = (131.072 / (timecost)).ToString();
-
-                            if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                            this.Invoke((MethodInvoker)delegate
                             {
-                                fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
-                            }
-                            dr[4] = fileTime + "KB/S";
-                            //更新时间值
-                            fileWriteTime = timecost;
+                                //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
+                                //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
+                                dt2 = DateTime.Now;
+                                //计算传输块前后时间差
+                                TimeSpan ts1 = dt2 - dt1;
+                                //传输时间加权计算
+                                double timecost = fileWriteTime * avgrage + ts1.TotalSeconds * (1 - avgrage);
+                                //传输速率计算
+                                string fileTime = (131.072 / (timecost)).ToString();
 
-                            //计算明文传输的字节数
-                            workDonePrevious += uploadLength;
+                                if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                                {
+                                    fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
+                                }
+                                dr[4] = fileTime + "KB/S";
+                                //更新时间值
+                                fileWriteTime = timecost;
 
-                            // 计算密文传输字节数	
-                            incryptedLength += encryptedData131072.Length;
+                                //计算明文传输的字节数
+                                workDonePrevious += uploadLength;
 
-                            // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                            double vv = (fileLength - workDonePrevious) * timecost / 131072d;
-                            TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
-                            dr[6] = tsUpload.ToString().Substring(0, 8);
+                                // 计算密文传输字节数	
+                                incryptedLength += encryptedData131072.Length;
 
-                            // 如果文件长度=0，进度条置100
-                            if (fileLength == 0)
-                            {
-                                percentage = 100;
-                            }
-                            // 如果文件长度!=0，计算百分比
-                            else
-                            {
-                                percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
-                            }
+                                // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
+                                double vv = (fileLength - workDonePrevious) * timecost / 131072d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                dr[6] = tsUpload.ToString().Substring(0, 8);
 
-                            // DataRow 进度条当前值
-                            dr[2] = percentage;
-                            // DataRow 已经传输的长度
-                            dr[10] = workDonePrevious;
-                            // DataRow 已经传输的长度
-                            dr[11] = incryptedLength;
-                            // DataRow 当前上传到第几块了
+                                // 如果文件长度=0，进度条置100
+                                if (fileLength == 0)
+                                {
+                                    percentage = 100;
+                                }
+                                // 如果文件长度!=0，计算百分比
+                                else
+                                {
+                                    percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
+                                }
 
-                            dr[14] = thisPart;
+                                // DataRow 进度条当前值
+                                dr[2] = percentage;
+                                // DataRow 已经传输的长度
+                                dr[10] = workDonePrevious;
+                                // DataRow 已经传输的长度
+                                dr[11] = incryptedLength;
+                                // DataRow 当前上传到第几块了
+
+                                dr[14] = thisPart;
+                            });
                         }
                         else
                         {
@@ -500,53 +509,56 @@ namespace userwebfiles
                         // 如果传到的字节长度等于已传的字节长度
                         if (serverReturnValue)
                         {
-                            //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
-                            //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
-                            dt2 = DateTime.Now;
-                            //计算传输块前后时间差
-                            TimeSpan ts1 = dt2 - dt1;
-                            //传输时间加权计算
-                            double timecost = fileWriteTime * avgrage + ts1.TotalSeconds * (1 - avgrage);
-                            //传输速率计算
-                            string fileTime = (uploadLength / (timecost * 1000)).ToString();
-
-                            if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                            this.Invoke((MethodInvoker)delegate
                             {
-                                fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
-                            }
-                            dr[4] = fileTime + "KB/S";
-                            //更新时间值
-                            fileWriteTime = timecost;
+                                //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
+                                //传输速率的粗略假设：当前传输块时间*0.双上期值*0.5=传输速率 
+                                dt2 = DateTime.Now;
+                                //计算传输块前后时间差
+                                TimeSpan ts1 = dt2 - dt1;
+                                //传输时间加权计算
+                                double timecost = fileWriteTime * avgrage + ts1.TotalSeconds * (1 - avgrage);
+                                //传输速率计算
+                                string fileTime = (uploadLength / (timecost * 1000)).ToString();
 
-                            // 计算主线程传输的字节数
-                            workDonePrevious += uploadLength;
-                            incryptedLength += tempdata.Length;
+                                if (fileTime.Contains(".") && fileTime.Length > fileTime.IndexOf('.') + 3)
+                                {
+                                    fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
+                                }
+                                dr[4] = fileTime + "KB/S";
+                                //更新时间值
+                                fileWriteTime = timecost;
 
-                            // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                            double vv = (fileLength - workDonePrevious) * timecost / 131072d;
-                            TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
-                            dr[6] = tsUpload.ToString();
+                                // 计算主线程传输的字节数
+                                workDonePrevious += uploadLength;
+                                incryptedLength += tempdata.Length;
 
-                            // 如果文件长度=0，进度条置100
-                            if (fileLength == 0)
-                            {
-                                percentage = 100;
-                            }
-                            // 如果文件长度!=0，计算百分比
-                            else
-                            {
-                                percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
-                            }
+                                // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
+                                double vv = (fileLength - workDonePrevious) * timecost / 131072d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                dr[6] = tsUpload.ToString();
+
+                                // 如果文件长度=0，进度条置100
+                                if (fileLength == 0)
+                                {
+                                    percentage = 100;
+                                }
+                                // 如果文件长度!=0，计算百分比
+                                else
+                                {
+                                    percentage = (int)((float)workDonePrevious / (float)fileLength * 100);
+                                }
 
 
-                            // DataRow 进度条当前值
-                            dr[2] = percentage;
-                            // DataRow 已经传输的长度
-                            dr[10] = workDonePrevious;
-                            // DataRow 已经传输的长度
-                            dr[11] = incryptedLength;
-                            // DataRow 当前上传到第几块了
-                            dr[14] = thisPart;
+                                // DataRow 进度条当前值
+                                dr[2] = percentage;
+                                // DataRow 已经传输的长度
+                                dr[10] = workDonePrevious;
+                                // DataRow 已经传输的长度
+                                dr[11] = incryptedLength;
+                                // DataRow 当前上传到第几块了
+                                dr[14] = thisPart;
+                            });
                         }
                         else
                         {
@@ -792,7 +804,7 @@ namespace userwebfiles
             if (dataBlockStartPosition > 0 && !File.Exists(pd))
             {
                 MessageBox.Show("下载错误！本地文件已被已删除！请重新下载", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                ds_TempSet.Tables["上传下载列表"].Rows.Remove(dr);
+                this.Invoke((MethodInvoker)delegate { ds_TempSet.Tables["上传下载列表"].Rows.Remove(dr); });
                 string[] temp1 = thisFilePath.Split('\\');
                 thisFilePath = String.Join("\\\\", temp1);
                 string[] userInfo = { Program.UserUKSN, Program.UserName, Program.UserCompany };
@@ -872,7 +884,7 @@ namespace userwebfiles
                     {
                         fileTime = fileTime.Substring(0, fileTime.IndexOf('.'));
                     }
-                    dr[4] = fileTime + "KB/S";
+                    this.Invoke((MethodInvoker)delegate { dr[4] = fileTime + "KB/S"; });
                     //更新时间值
                     fileWriteTime = timecost;
                     // 解密前文件长度
@@ -886,7 +898,7 @@ namespace userwebfiles
                     if (bytData_filecontent == null)
                     {
                         MessageBox.Show("解密出错！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        dr[3] = "暂停下载";
+                        this.Invoke((MethodInvoker)delegate { dr[3] = "暂停下载"; });
                         return false;
                     }
 
@@ -900,30 +912,33 @@ namespace userwebfiles
 
                     workDone += 131088;
 
-                    // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
-                    double vv = (dataBlockEndPosition - workDone) * timecost / 131088d;
-                    TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
-                    dr[6] = tsUpload.ToString().Substring(0, 8);
-
-                    // 如果文件长度=0，进度条置100
-                    if (dataBlockEndPosition == 0)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        percentage = 100;
-                    }
-                    // 如果文件长度!=0，计算百分比
-                    else
-                    {
-                        percentage = (int)((float)workDone / (float)dataBlockEndPosition * 100);
-                    }
+                        // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
+                        double vv = (dataBlockEndPosition - workDone) * timecost / 131088d;
+                        TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                        dr[6] = tsUpload.ToString().Substring(0, 8);
 
-                    // DataRow 进度条当前值
-                    dr[2] = percentage;
-                    // DataRow 已经传输的长度
-                    dr[10] = dataBlockStartPosition;
-                    // DataRow 已经传输的长度
-                    dr[11] = workDone;
-                    // DataRow 已经传输的块数
-                    dr[14] = numberOfSeqments;
+                        // 如果文件长度=0，进度条置100
+                        if (dataBlockEndPosition == 0)
+                        {
+                            percentage = 100;
+                        }
+                        // 如果文件长度!=0，计算百分比
+                        else
+                        {
+                            percentage = (int)((float)workDone / (float)dataBlockEndPosition * 100);
+                        }
+
+                        // DataRow 进度条当前值
+                        dr[2] = percentage;
+                        // DataRow 已经传输的长度
+                        dr[10] = dataBlockStartPosition;
+                        // DataRow 已经传输的长度
+                        dr[11] = workDone;
+                        // DataRow 已经传输的块数
+                        dr[14] = numberOfSeqments;
+                    });
                 }
                 if (worker.CancellationPending)
                 {
@@ -936,7 +951,7 @@ namespace userwebfiles
             // 传输完毕
             if (workDone >= dataBlockEndPosition)
             {                   
-                dr[2] = 100;
+                this.Invoke((MethodInvoker)delegate { dr[2] = 100; });
                 string[] userInfo = { Program.UserUKSN, Program.UserName, Program.UserCompany };
                 string[] fileInfo = { dr[0].ToString(), dr[7].ToString() };
                 iCofferWebService.LOG_DownloadFile(userInfo, fileInfo);

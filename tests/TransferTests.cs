@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Store = companyService.Store;
@@ -132,11 +133,16 @@ namespace userwebfiles.Tests
             using (webFiles w = Session.Open(Session.Admin))
             using (var modal = Yes())
             {
+                // 传输列表绑定在表格上：它的行只在界面线程上改
+                int ui = Thread.CurrentThread.ManagedThreadId, changes = 0, elsewhere = 0;
+                Tasks(w).ColumnChanged += (s, e) => { if (Thread.CurrentThread.ManagedThreadId == ui) changes++; else Interlocked.Increment(ref elsewhere); };
                 CopyPaste(w, LocalNode, Public, "t2下载.bin");
                 WaitDone(w);
                 modal.Messages.Clear();
                 CopyPaste(w, Public, LocalNode + "\\down", "t2下载.bin");
                 WaitDone(w);
+                Assert.AreEqual(0, elsewhere);
+                Assert.IsTrue(changes > 0);
                 CollectionAssert.AreEqual(new[] { "确定要下载这1个文件吗?" }, modal.Messages);
                 CollectionAssert.AreEqual(data, File.ReadAllBytes(Dir + "/down/t2下载.bin"));
                 Assert.IsTrue(Store.Load().Tables[Store.Log].Rows.Cast<DataRow>()
