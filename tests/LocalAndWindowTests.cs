@@ -1,5 +1,5 @@
-// 本地盘（我的电脑 下的 /mnt/c，只用 /mnt/c/tests4/）、发送附件与收件箱、锁定与托盘、关于、退出、布局与大小文字。
-// 跑不了的：我的电脑 本身的盘符列表（问 WMI，Mono 没有）；最小化到托盘（Xvfb 上没有窗口管理器，窗口最小化不了）；
+// 我的电脑 的盘符列表、本地盘（我的电脑 下的 /mnt/c，只用 /mnt/c/tests4/）、发送附件与收件箱、锁定与托盘、关于、退出、布局与大小文字。
+// 跑不了的：最小化到托盘（Xvfb 上没有窗口管理器，窗口最小化不了）；
 // 托盘“退出”（Environment.Exit 会结束测试进程）。
 using System;
 using System.Data;
@@ -62,6 +62,19 @@ namespace userwebfiles.Tests
             grid.CurrentCell = row.Cells[col];
             grid.ClearSelection();
             row.Selected = true;
+        }
+
+        [TestMethod]
+        public void MyComputerListsDrivesWithTypeAndSizes()
+        {
+            using (webFiles w = Session.Open(Session.Admin))
+            {
+                Session.Select(w, "我的电脑");
+                DataGridViewRow c = Grid(w).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "/mnt/c");
+                DriveInfo drive = new DriveInfo("/mnt/c");
+                CollectionAssert.AreEqual(new[] { "/mnt/c", drive.VolumeLabel, "硬盘", Session.Call(w, "CountSize", drive.TotalSize), Session.Call(w, "CountSize", drive.TotalFreeSpace) },
+                    c.Cells.Cast<DataGridViewCell>().Select(x => x.Value).ToArray());
+            }
         }
 
         [TestMethod]
