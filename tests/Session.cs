@@ -101,11 +101,6 @@ namespace userwebfiles.Tests
             return (T)Member(target, t => t.GetField(field, All)).GetValue(target);
         }
 
-        public static void Set(object target, string field, object value)
-        {
-            Member(target, t => t.GetField(field, All)).SetValue(target, value);
-        }
-
         /// <summary>处理消息，直到 done 为真（最多 seconds 秒）</summary>
         public static void WaitFor(Func<bool> done, int seconds = 30)
         {
