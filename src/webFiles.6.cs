@@ -571,7 +571,7 @@ namespace userwebfiles
                             解密本地文件ToolStripMenuItem1.Enabled = false;
                             tsbt_localdecrypt.Enabled = false;
                         }
-                        else if (fileName.Substring(fileName.LastIndexOf('.')) == ".telbebex")
+                        else if (fileName.Substring(fileName.LastIndexOf('.')) == ".icoffer")
                         {
                             加密本地文件ToolStripMenuItem1.Enabled = false;
                             tsbt_localencrypt.Enabled = false;

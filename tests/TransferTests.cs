@@ -240,6 +240,39 @@ namespace userwebfiles.Tests
             }
         }
 
+        /// <summary>文件列表的右键菜单：明文只能加密，客户端自己写的 .icoffer 只能解密</summary>
+        [TestMethod]
+        public void ContextMenuEncryptsPlainAndDecryptsIcofferFiles()
+        {
+            byte[] data = Data(5000, 5);
+            string plain = Put("t2右键.bin", data);
+            using (webFiles w = Session.Open(Session.Admin))
+            using (var modal = Yes())
+            {
+                ContextMenuStrip menu = Session.Get<ContextMenuStrip>(w, "contextMenuStrip1");
+                ToolStripItem encrypt = Session.Get<ToolStripItem>(w, "加密本地文件ToolStripMenuItem1");
+                ToolStripItem decrypt = Session.Get<ToolStripItem>(w, "解密本地文件ToolStripMenuItem1");
+
+                Pick(w, LocalNode, "t2右键.bin");
+                menu.Show(Session.Get<DataGridView>(w, "dgv_FileList"), 10, 30);
+                Assert.IsTrue(encrypt.Enabled);
+                Assert.IsFalse(decrypt.Enabled);
+                menu.Close();
+                Session.Click(w, "加密本地文件ToolStripMenuItem1_Click");
+                File.Delete(plain);
+
+                Pick(w, LocalNode, "t2右键.bin.icoffer");
+                menu.Show(Session.Get<DataGridView>(w, "dgv_FileList"), 10, 30);
+                Assert.IsFalse(encrypt.Enabled);
+                Assert.IsTrue(decrypt.Enabled);
+                Assert.IsTrue(Session.Get<ToolStripItem>(w, "tsbt_localdecrypt").Enabled);
+                Assert.IsFalse(Session.Get<ToolStripItem>(w, "tsbt_localencrypt").Enabled);
+                menu.Close();
+                Session.Click(w, "解密本地文件ToolStripMenuItem1_Click");
+                CollectionAssert.AreEqual(data, File.ReadAllBytes(plain));
+            }
+        }
+
         /// <summary>在传输列表中选中第 row 行并点右键菜单项 handler</summary>
         static void ListMenu(webFiles w, int row, string handler)
         {
