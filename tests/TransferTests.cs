@@ -252,9 +252,10 @@ namespace userwebfiles.Tests
                 ContextMenuStrip menu = Session.Get<ContextMenuStrip>(w, "contextMenuStrip1");
                 ToolStripItem encrypt = Session.Get<ToolStripItem>(w, "加密本地文件ToolStripMenuItem1");
                 ToolStripItem decrypt = Session.Get<ToolStripItem>(w, "解密本地文件ToolStripMenuItem1");
+                DataGridView grid = Session.Get<DataGridView>(w, "dgv_FileList");
 
                 Pick(w, LocalNode, "t2右键.bin");
-                menu.Show(Session.Get<DataGridView>(w, "dgv_FileList"), 10, 30);
+                menu.Show(grid, 10, 30);
                 Assert.IsTrue(encrypt.Enabled);
                 Assert.IsFalse(decrypt.Enabled);
                 menu.Close();
@@ -262,7 +263,7 @@ namespace userwebfiles.Tests
                 File.Delete(plain);
 
                 Pick(w, LocalNode, "t2右键.bin.icoffer");
-                menu.Show(Session.Get<DataGridView>(w, "dgv_FileList"), 10, 30);
+                menu.Show(grid, 10, 30);
                 Assert.IsFalse(encrypt.Enabled);
                 Assert.IsTrue(decrypt.Enabled);
                 Assert.IsTrue(Session.Get<ToolStripItem>(w, "tsbt_localdecrypt").Enabled);
