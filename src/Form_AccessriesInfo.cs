@@ -73,8 +73,9 @@ namespace userwebfiles
                 // Maps the extension to its class name, then looks up that class's description. A
                 // missing key makes OpenSubKey return null and throws, so the catch falls back to
                 // a generic type.
-                string str3 = (string) Registry.ClassesRoot.OpenSubKey(extension).GetValue(null);
-                string str4 = (string) Registry.ClassesRoot.OpenSubKey(str3).GetValue(null);
+                string str3, str4;
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(extension)) str3 = (string) key.GetValue(null);
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(str3)) str4 = (string) key.GetValue(null);
                 // Handles a class key that exists but has no default value.
                 if (str4 == null)
                 {

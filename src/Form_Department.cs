@@ -165,6 +165,8 @@ namespace userwebfiles
 
         private void tsb_newdepart_Click(object sender, EventArgs e)
         {
+            // Nothing was loaded when Load's service calls failed.
+            if (ds_depart == null) return;
             // The key dialogs run in order. Cancelling either one leaves goon false, so the next
             // click asks again.
             if (goon == false)
@@ -241,6 +243,8 @@ namespace userwebfiles
 
         private void tsb_modify_Click(object sender, EventArgs e)
         {
+            // No department is selected (none listed, or Load failed).
+            if (dgv_depart.CurrentCell == null) return;
             if (goon == false)
             {
                 Form_TwoKey1 form2key = new Form_TwoKey1();
@@ -257,11 +261,11 @@ namespace userwebfiles
 
                         #region 修改部门
 
-                        // The grid row index is used directly as the index into ds_depart rows, so
-                        // grid rows must stay in table order.
-                        int index = dgv_depart.CurrentCell.RowIndex;
-                        String DepartOrinalname = dgv_depart[0, index].Value.ToString();
-                        String Departmentnotes = dgv_depart[2, index].Value.ToString();
+                        // The selected grid row's own table row, so a sorted grid still edits the
+                        // department the user picked.
+                        int index = ds_depart.Tables[0].Rows.IndexOf(((DataRowView)dgv_depart.CurrentRow.DataBoundItem).Row);
+                        String DepartOrinalname = ds_depart.Tables[0].Rows[index][0].ToString();
+                        String Departmentnotes = ds_depart.Tables[0].Rows[index][2].ToString();
                         Form_ModifyDepartment md = new Form_ModifyDepartment(DepartOrinalname, Departmentnotes);
                         md.ShowDialog();
                         String Departmentname = null;
@@ -327,9 +331,9 @@ namespace userwebfiles
                 #region 修改部门
 
                 // Same modify steps as the confirmed branch above.
-                int index = dgv_depart.CurrentCell.RowIndex;
-                String DepartOrinalname = dgv_depart[0, index].Value.ToString();
-                String Departmentnotes = dgv_depart[2, index].Value.ToString();
+                int index = ds_depart.Tables[0].Rows.IndexOf(((DataRowView)dgv_depart.CurrentRow.DataBoundItem).Row);
+                String DepartOrinalname = ds_depart.Tables[0].Rows[index][0].ToString();
+                String Departmentnotes = ds_depart.Tables[0].Rows[index][2].ToString();
                 Form_ModifyDepartment md = new Form_ModifyDepartment(DepartOrinalname, Departmentnotes);
                 md.ShowDialog();
                 String Departmentname = null;
@@ -385,6 +389,8 @@ namespace userwebfiles
 
         private void tsb_delete_Click(object sender, EventArgs e)
         {
+            // No department is selected (none listed, or Load failed).
+            if (dgv_depart.CurrentCell == null) return;
             if (goon == false)
             {
                 Form_TwoKey1 form2key = new Form_TwoKey1();
@@ -401,9 +407,9 @@ namespace userwebfiles
                         String[] key = { Program.UserUKSN, Program.UserRole, Program.UserCompany, Program.UserDepartment };
                         #region 删除部门
 
-                        int index = dgv_depart.CurrentCell.RowIndex;
-                        String DepartmentName = dgv_depart[0, index].Value.ToString();
-                        String DepartmentNote = dgv_depart[2, index].Value.ToString();
+                        int index = ds_depart.Tables[0].Rows.IndexOf(((DataRowView)dgv_depart.CurrentRow.DataBoundItem).Row);
+                        String DepartmentName = ds_depart.Tables[0].Rows[index][0].ToString();
+                        String DepartmentNote = ds_depart.Tables[0].Rows[index][2].ToString();
                         Form_DeleteDepartment dlgDeleteDepart = new Form_DeleteDepartment(DepartmentName, DepartmentNote);
                         dlgDeleteDepart.ShowDialog();
                         if (dlgDeleteDepart.OkOrCancer)
@@ -439,9 +445,9 @@ namespace userwebfiles
                 #region 删除部门
 
                 // Same delete steps as the confirmed branch above.
-                int index = dgv_depart.CurrentCell.RowIndex;
-                String DepartmentName = dgv_depart[0, index].Value.ToString();
-                String DepartmentNote = dgv_depart[2, index].Value.ToString();
+                int index = ds_depart.Tables[0].Rows.IndexOf(((DataRowView)dgv_depart.CurrentRow.DataBoundItem).Row);
+                String DepartmentName = ds_depart.Tables[0].Rows[index][0].ToString();
+                String DepartmentNote = ds_depart.Tables[0].Rows[index][2].ToString();
                 Form_DeleteDepartment dlgDeleteDepart = new Form_DeleteDepartment(DepartmentName, DepartmentNote);
                 dlgDeleteDepart.ShowDialog();
                 if (dlgDeleteDepart.OkOrCancer)

@@ -267,7 +267,8 @@ namespace userwebfiles
                 IntPtr pIcon = (IntPtr)NativeMethods.ExtractIcon(Handle,FileName,iIndex);
                 if (pIcon!= System.IntPtr.Zero)
                 { 
-                    Icon icon = Icon.FromHandle(pIcon);
+                    Icon icon = Icon.FromHandle(pIcon).Clone() as Icon;
+                    NativeMethods.DestroyIcon(pIcon);
                     return icon;
                 }
             }
@@ -294,6 +295,7 @@ namespace userwebfiles
                         Icon icon = Icon.FromHandle(sh.hIcon);
 
                         imageList.Images.Add(icon);
+                        NativeMethods.DestroyIcon(sh.hIcon);
                     }
                 }
                 catch (Exception ex)
@@ -312,6 +314,7 @@ namespace userwebfiles
                         Icon icon = Icon.FromHandle(sh.hIcon);
 
                         imageList.Images.Add(icon);
+                        NativeMethods.DestroyIcon(sh.hIcon);
                     }
                 }
                 catch (Exception ex)
@@ -362,6 +365,7 @@ namespace userwebfiles
                 if (CheckInvalidChar(changeinfo[0]))
                 {
                     MessageBox.Show("文件名中不能包含特殊字符！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.btn_Apply.Enabled = true;
                     return;
                 }
                 // A name clash stops here, before the owner or the permission table is touched.
@@ -369,6 +373,7 @@ namespace userwebfiles
                 if (isexist)
                 {
                     MessageBox.Show("文件夹 " + changeinfo[0] + " 已经存在，请重新命名", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.btn_Apply.Enabled = true;
                     return;
                 }
 
@@ -380,14 +385,13 @@ namespace userwebfiles
 
                 DataSet ds = new DataSet();
                 ds = this.iCofferService.GetUsersPowerToFileOrDir(File_ID);
-                string allowstr = string.Join("*", this.AllowedUserList);
                 string tempstr;
                 // Rows for users no longer allowed are marked deleted, so the update sends them as
                 // removals.
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     tempstr = dr["USER_UKSN"].ToString();
-                    if (!allowstr.Contains(tempstr))
+                    if (Array.IndexOf(this.AllowedUserList, tempstr) < 0)
                     {
                         dr.Delete();
                     }
@@ -441,6 +445,7 @@ namespace userwebfiles
                 if (isexist)
                 {
                     MessageBox.Show("文件夹 " + changeinfo[0] + " 已经存在，请重新命名", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.btn_Apply.Enabled = true;
                     return;
                 }
                 webFiles wf = (webFiles)this.Owner;
@@ -459,6 +464,8 @@ namespace userwebfiles
             if (this.btn_Apply.Enabled)
             {
                 this.btn_Apply_Click(sender, e);
+                // A refused name leaves Apply enabled, and the form open for the edits.
+                if (this.btn_Apply.Enabled) return;
             }
             this.Close();
         }
@@ -555,6 +562,8 @@ namespace userwebfiles
             string temp = this.comboBox1.Text;
             string[] temp1;
             temp1 = temp.Split('(');
+            // An empty text (no administrator) holds no jobnum.
+            if (temp1.Length < 2) return;
             temp1 = temp1[1].Split(')');
             AdminJobnum[0] = temp1[0];
             for (int i = 0; i < AllowedUserId.Length; i++)

@@ -33,8 +33,8 @@ namespace userwebfiles
                 tscb_UKSN.Visible = false;
                 Log_set = iCofferWebService.GetPersonLogInfo(Program.UserCompany, Program.UserUKSN);
             }
-            // If the call returned nothing usable, indexing the tables throws here and the user
-            // sees a timeout message.
+            // If the call returned nothing usable, indexing the tables throws here, the user
+            // sees a timeout message and the form closes as soon as it loads.
             try
             {
                 dgv_Logtable.DataSource = Log_set.Tables[0];
@@ -42,6 +42,8 @@ namespace userwebfiles
             catch (Exception)
             {
                 MessageBox.Show("网络超时，获取日志失败！请稍后重试。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Load += delegate { Close(); };
+                return;
             }
             DataSet Uksn_set = iCofferWebService.GetAllUKSNandName(Program.UserCompany,true);
             // Index 0 ("全部") means no user condition. The handler relies on this position.
@@ -229,9 +231,10 @@ namespace userwebfiles
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
+                    // The server still holds the row, so it stays in the local table too.
+                    Log_set.RejectChanges();
+                    return;
                 }
-                // This runs whether or not the service call succeeded, so the row leaves the local
-                // table either way.
                 Log_set.AcceptChanges();
                 // Each handler rebuilds the full filter from all three slots, so the order of
                 // these calls does not matter.

@@ -120,6 +120,9 @@ namespace userwebfiles.Tests
                     {
                         Session.Click(f, "tsb_newdepart_Click");
                         afterAdd = Departments(Store.Load());
+                        // 按名称排过序，表格的行序不再是部门表的行序
+                        DataGridView g = Session.Get<DataGridView>(f, "dgv_depart");
+                        g.Sort(g.Columns[0], System.ComponentModel.ListSortDirection.Descending);
                         Pick(f, "研发部");
                         Session.Click(f, "tsb_modify_Click");
                         Pick(f, "财务部");
@@ -154,6 +157,10 @@ namespace userwebfiles.Tests
                     On<Form_TotalManager>(f => { Session.Click(f, "gb_department_Click"); f.Close(); }),
                     On<Form_Department>(f =>
                     {
+                        // 没有选中的部门：修改、删除什么也不做
+                        Session.Get<DataGridView>(f, "dgv_depart").CurrentCell = null;
+                        Session.Click(f, "tsb_modify_Click");
+                        Session.Click(f, "tsb_delete_Click");
                         Pick(f, "研发部");
                         Session.Click(f, "tsb_modify_Click");
                         Session.Click(f, "tsb_modify_Click");
@@ -176,6 +183,24 @@ namespace userwebfiles.Tests
                 Assert.AreEqual(4, seen.Count(m => m == "管理E盾验证（一）"));
                 Assert.AreEqual(1, seen.Count(m => m == "管理E盾验证（二）"));
                 CollectionAssert.AreEqual(Departments(saved), Departments(Store.Load()));
+            }
+            // 服务器连不上：部门窗体空着，已验证过 E盾也添加、修改、删除不了什么
+            string url = Program.Url;
+            Program.Url = "localhost:1/";
+            try
+            {
+                using (var f = new Form_Department(true))
+                {
+                    using (new ModalHelper()) f.Show();
+                    List<string> seen = Run(f, "tsb_newdepart_Click", On<Form_AddDepartment>(a => { Fill(a, "textBox1", "财务部"); Session.Click(a, "gb_newdepart_Click"); }));
+                    seen.AddRange(Run(f, "tsb_modify_Click"));
+                    seen.AddRange(Run(f, "tsb_delete_Click"));
+                    Assert.AreEqual(0, seen.Count);
+                }
+            }
+            finally
+            {
+                Program.Url = url;
             }
         }
 

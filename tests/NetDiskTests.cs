@@ -269,7 +269,12 @@ namespace userwebfiles.Tests
         [TestMethod]
         public void FolderPropertiesSaveNameAccessAndAdvancedRights()
         {
+            // 已不在名单里的用户的权限行，其编号是名单里一个编号的一部分
+            DataSet prep = Store.Load();
+            prep.Tables[Store.Power].Rows.Add(2, "UK000", "", true, false, false, false);
+            Store.Save(prep);
             int answered = 0;
+            bool stayed = false;
             using (webFiles w = Session.Open(Session.Admin))
             using (var modal = new ModalHelper())
             {
@@ -283,16 +288,25 @@ namespace userwebfiles.Tests
                         return true;
                     }
                     if (!(f is Form_DirProperty) || answered++ > 0) return f is Form_DirProperty;
-                    Session.Get<TextBox>(f, "tb_filename").Text = "研发中心";
+                    Session.Get<TextBox>(f, "tb_filename").Text = "公共资料";
                     Session.Get<ListView>(f, "lv_UserList").Items.Cast<ListViewItem>().Single(i => i.Text == "HY003").Checked = true;
-                    // 高级设置对话框在按钮的处理程序里模态打开：在对话框自己的消息循环里点，计时器才能应答它
-                    f.BeginInvoke((Action)(() => { Session.Click(f, "btn_Advance_Click"); Session.Click(f, "btn_OK_Click"); }));
+                    // 高级设置对话框在按钮的处理程序里模态打开：在对话框自己的消息循环里点，计时器才能应答它。
+                    // 重名时确定不关窗体，改好名称再确定
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        Session.Click(f, "btn_Advance_Click");
+                        Session.Click(f, "btn_OK_Click");
+                        stayed = f.Visible && f.DialogResult == DialogResult.None;
+                        Session.Get<TextBox>(f, "tb_filename").Text = "研发中心";
+                        Session.Click(f, "btn_OK_Click");
+                    }));
                     return true;
                 };
                 Rows(w, "研发项目");
                 Session.Click(w, "属性ToolStripMenuItem_Click");
-                CollectionAssert.AreEqual(new[] { "文件夹 属性", "高级权限设置" }, modal.Messages.Distinct().ToArray());
+                CollectionAssert.AreEqual(new[] { "文件夹 属性", "高级权限设置", "文件夹 公共资料 已经存在，请重新命名" }, modal.Messages.Distinct().ToArray());
             }
+            Assert.IsTrue(stayed);
             DataSet ds = Store.Load();
             DataRow dir = ds.Tables[Store.Share].Rows.Find(2);
             Assert.AreEqual("研发中心", dir["FILENAME"]);
@@ -300,6 +314,7 @@ namespace userwebfiles.Tests
             Assert.AreEqual(true, dir["PROTECTED"]);
             DataRow power = ds.Tables[Store.Power].Select("FILE_ID = 2 AND USER_UKSN = 'UK0003'").Single();
             CollectionAssert.AreEqual(new object[] { true, true, true, false }, new[] { power["P0"], power["P1"], power["P2"], power["P3"] });
+            Assert.AreEqual(0, ds.Tables[Store.Power].Select("FILE_ID = 2 AND USER_UKSN = 'UK000'").Length);
         }
 
         [TestMethod]
