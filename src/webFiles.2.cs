@@ -69,6 +69,7 @@ namespace userwebfiles
                 catch (Exception exp)
                 {
                     MessageBox.Show(exp.ToString());
+                    ds_AllFileList.Tables[0].Rows.Remove(row);
                     return;
                 }
 
@@ -544,10 +545,13 @@ namespace userwebfiles
                 if (MyOldNode.Tag != null)
                 {
                     string _targetNode = MyOldNode.Tag as string;
+                    if (_targetNode == "*inbox")
+                    {
+                        MessageBox.Show("收件箱只能接收附件");
+                        return;
+                    }
 
-                    DataRow parentrow = ds_AllFileList.Tables[0].Rows.Find(Convert.ToInt32(_targetNode));
-
-                    if ((bool)parentrow[11])
+                    if (isCurrentProtected(_targetNode))
                     {
                         bool isLeader = isLeaderOrParentLeader(_targetNode);
                         if (Program.UserRole != "1" && !isLeader)

@@ -55,9 +55,12 @@ namespace userwebfiles
                     { Program.UserUKSN, Program.UserName, Program.UserCompany };
                     string[] localFilesPath = new string[dgv_FileList.SelectedRows.Count];
                     string[] FilesID = new string[dgv_FileList.SelectedRows.Count];
+                    // 删除后刷新会换掉列表，所占空间在删除前算好
+                    long localwillUseVolume = 0;
 
                     for (int i = 0; i < dgv_FileList.SelectedRows.Count; i++)
                     {                                                                                                    
+                        localwillUseVolume = Convert.ToInt64(realFilesize[dgv_FileList.SelectedRows[i].Index]) + localwillUseVolume;
                         string ID = dgv_FileList.SelectedRows[i].Cells[0].Value.ToString();
                         object[] StringID = new object[1];
                         StringID[0] = Convert.ToInt32(ID);
@@ -75,12 +78,6 @@ namespace userwebfiles
                         MessageBox.Show("删除成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         刷新toolStripMenuItem_Click(sender, e);
                         // 修改剩余容量
-                        long localwillUseVolume = 0;
-                        for (int i = 0; i < dgv_FileList.SelectedRows.Count; i++)
-                        {
-                            localwillUseVolume = Convert.ToInt64(realFilesize[dgv_FileList.SelectedRows[i].Index]) + localwillUseVolume;
-                        }
-
                         long renewVolume = Convert.ToInt64(Program.NetDiskInfos[4]) + localwillUseVolume;
                         Program.NetDiskInfos[4] = Convert.ToString(renewVolume);
                         iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
@@ -161,14 +158,19 @@ namespace userwebfiles
                         String parentNodePath = selectedNodePath;
 
                         // ===计算本次操作被删除文件所占的空间大小（文件+文件夹）===
-                        long deleteSpaceSize = 0;
+                        // 每一项各记各的：文件为其真实大小，文件夹为其下文件的大小（删除后刷新会换掉列表）
+                        long[] deleteSpaceSize = new long[IDStringArray.Length];
                         // 根据ID获取文件大小
                         for (int i = 0; i < dgv_FileList.SelectedRows.Count; i++)
                         {
                             DataRow[] dtRows = ds_AllFileList.Tables[0].Select("PARENT_ID='" + IDStringArray[i] + "'");
                             foreach (DataRow dtRow in dtRows)
                             {
-                                deleteSpaceSize = Convert.ToInt64(dtRow[2].ToString()) + deleteSpaceSize;
+                                deleteSpaceSize[i] = Convert.ToInt64(dtRow[2].ToString()) + deleteSpaceSize[i];
+                            }
+                            if (IsDirectoryStringArray[i] == "1")
+                            {
+                                deleteSpaceSize[i] = Convert.ToInt64(realFilesize[dgv_FileList.SelectedRows[i].Index]);
                             }
                         }
                         // ===修改剩余容量====上传本次操作所占的空间大小
@@ -183,18 +185,14 @@ namespace userwebfiles
                                 // 文件删除，在文件真实大小上减去
                                 if (IsDirectoryStringArray[i] == "1")
                                 {
-                                    long localrealwillUseVolume = 0;
-                                    for (int j = 0; j < dgv_FileList.SelectedRows.Count; j++)
-                                    {
-                                        localrealwillUseVolume = Convert.ToInt64(realFilesize[dgv_FileList.SelectedRows[j].Index]) + localrealwillUseVolume;
-                                    }
+                                    long localrealwillUseVolume = deleteSpaceSize[i];
                                     long renewVolume = Convert.ToInt64(Program.NetDiskInfos[4]) + localrealwillUseVolume;
                                     Program.NetDiskInfos[4] = Convert.ToString(renewVolume);
                                     iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
                                 }
                                 else  // 文件夹删除，在文件大小上减去
                                 {
-                                    long renewVolume = Convert.ToInt64(Program.NetDiskInfos[4]) + deleteSpaceSize;
+                                    long renewVolume = Convert.ToInt64(Program.NetDiskInfos[4]) + deleteSpaceSize[i];
                                     Program.NetDiskInfos[4] = Convert.ToString(renewVolume);
                                     iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);                               
                                 }

@@ -653,6 +653,8 @@ namespace userwebfiles
                     {
                         //文件来源于收件箱 or 普通网盘
                         CopyFrom = (selectedNode.Tag.ToString() == "*inbox") ? "3" : "2";
+                        // The drop handler reads the source folder's path, as it reads localPath above.
+                        netPath = selectedNodePath;
                         // A file that is still transferring cannot be copied, cut or deleted from
                         // the toolbar.
                         if (dgv_FileList.Rows[hit.RowIndex].Cells[2].Value.ToString() == "未完成")
@@ -697,9 +699,8 @@ namespace userwebfiles
                 {
                     if (dragBoxFromMouseDown != Rectangle.Empty && !dragBoxFromMouseDown.Contains(e.X, e.Y))
                     {
-                        // DoDragDrop does not return until the drop has finished. The path updates
-                        // below therefore run after the drop handler has already used the old
-                        // values.
+                        // DoDragDrop does not return until the drop has finished. The drop handler
+                        // uses the paths set when the row was pressed.
                         dgv_FileList.DoDragDrop(dragData, DragDropEffects.Copy);
 
                         if (fileTreeView.SelectedNode.Tag == null)
@@ -770,7 +771,7 @@ namespace userwebfiles
                 MyOldNode.BackColor = System.Drawing.Color.White;
                 // The previously expanded branch is collapsed unless the new node is its sibling
                 // or its child. This keeps only the path under the pointer open.
-                if (node.Parent != MyOldNode.Parent && node.Parent != MyOldNode)//需要合拢上一次展开的节点
+                if (node.Parent != MyOldNode.Parent && node.Parent != MyOldNode && MyOldNode.Parent != null)//需要合拢上一次展开的节点
                 {
                     MyOldNode.Parent.Collapse();
                 }
@@ -826,7 +827,8 @@ namespace userwebfiles
                     }
                     if (isCurrentFileProtected == true)//必须当目录受保护的时候才和目标目录的子孙目录是否parent一致
                     {
-                        string desDir = MyOldNode.Tag.ToString();
+                        // A local target (null Tag) is a download: the source folder is checked, as 复制 does.
+                        string desDir = (MyOldNode.Tag ?? selectedNode.Tag).ToString();
                         bool isleader = isLeaderOrParentLeader(desDir);
  
                         // Role "1" and leaders of the target folder or its parents bypass the

@@ -199,21 +199,21 @@ namespace userwebfiles
                 DataTable st = new DataTable();
                 string SearchString = null;
                 // The advanced keyword takes precedence over the main search box. When both are
-                // empty, SearchString stays empty, and Select("") returns every row of the table.
+                // empty, every file of the company matches.
                 if (tscb_AdSearchKey.Text == "")
                 {
                     if (tscb_search.Text == "请输入关键字" || tscb_search.Text == "")
                     {
-                        SearchString = "";
+                        SearchString = "COMPANY_NAME ='" + EscapeFilterValue(Program.UserCompany) + "'and FILE_TYPE='1'";
                     }
                     else
                     {
-                        SearchString = "FILENAME LIKE '%" + EscapeLikeValue(tscb_search.Text) + "%'and FILE_TYPE='1'";
+                        SearchString = "FILENAME LIKE '%" + EscapeLikeValue(tscb_search.Text) + "%'and COMPANY_NAME ='" + EscapeFilterValue(Program.UserCompany) + "'and FILE_TYPE='1'";
                     }
                 }
                 else
                 {
-                    SearchString = "FILENAME LIKE '%" + EscapeLikeValue(tscb_AdSearchKey.Text) + "%'and FILE_TYPE='1'";
+                    SearchString = "FILENAME LIKE '%" + EscapeLikeValue(tscb_AdSearchKey.Text) + "%'and COMPANY_NAME ='" + EscapeFilterValue(Program.UserCompany) + "'and FILE_TYPE='1'";
                 }
                 //搜索文件表
                 DataRow[] rows = ds_AllFileList.Tables[0].Select(SearchString);
@@ -569,8 +569,8 @@ namespace userwebfiles
                     }
 
                     string localPath = Path.GetDirectoryName(saveFileDialog1.FileName);
-                    // The full file path is remembered, and the next dialog opens from it.
-                    this.saveFileDialogInitialDirectoryLast = saveFileDialog1.FileName;
+                    // The folder is remembered, and the next dialog opens in it.
+                    this.saveFileDialogInitialDirectoryLast = localPath;
 
                     // Each queue row has 16 columns. Column 5 "unDecrypt" tells the worker to keep
                     // the data encrypted, 12 holds the worker slot, 13 the cut flag, and 15 the
@@ -972,15 +972,16 @@ namespace userwebfiles
 
                         if (dgv_FileList.SelectedRows[0].Cells[1].Value.ToString() != "")
                         {
-                            // If the folder cannot be listed, the method returns with no message.
+                            // If the folder cannot be listed, the reason is shown and nothing is renamed.
                             DirectoryInfo File_Hashtableinfo_update = new DirectoryInfo(updateFilePath);
                             FileInfo[] Files;
                             try
                             {
                                 Files = File_Hashtableinfo_update.GetFiles();
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
                                 return;
                             }
                             foreach (FileInfo Finfo_update in Files)

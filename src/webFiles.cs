@@ -43,6 +43,7 @@ namespace userwebfiles
                 }
                 if (str2 == "1")
                 {
+                    icon.Dispose();
                     icon = GetIcon(s, false);
                 }
                 // The icon rectangle is square, with its side equal to the row height, so the icon
@@ -63,6 +64,7 @@ namespace userwebfiles
                             Point[] points = new Point[] { point, point2, point3 };
                             e.Graphics.DrawLines(pen, points);
                             e.Graphics.DrawIcon(icon, rect);
+                            icon.Dispose();
                             // Setting Handled stops the default header painting, so the fill and
                             // lines drawn above are the only ones shown.
                             e.Handled = true;
@@ -89,6 +91,7 @@ namespace userwebfiles
                 // label also gets its icon from the shell.
                 if (this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString() != "")
                 {
+                    iconLarge.Dispose();
                     iconLarge = GetIcon(path, false);
                 }
                 Rectangle rectangle3 = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
@@ -106,6 +109,7 @@ namespace userwebfiles
                             e.Graphics.DrawLines(pen2, array);
                             e.Graphics.DrawIcon(iconLarge, rectangle3);
                             e.Graphics.DrawString("123", e.CellStyle.Font, Brushes.Crimson, (float) (e.CellBounds.Left + 20), (float) e.CellBounds.Top, StringFormat.GenericDefault);
+                            iconLarge.Dispose();
                             e.Handled = true;
                         }
                     }
@@ -663,8 +667,8 @@ namespace userwebfiles
             return icon;
         }
         /// <summary>
-        /// Wraps the native ExtractIcon and returns null on failure. The Icon wraps the native
-        /// handle directly and is never destroyed here.
+        /// Wraps the native ExtractIcon and returns null on failure. The returned Icon is a copy, and
+        /// the native handle is destroyed here.
         /// </summary>
         protected virtual Icon myExtractIcon(string FileName, int iIndex)
         {
@@ -674,7 +678,8 @@ namespace userwebfiles
                 ptr = NativeMethods.ExtractIcon(this.Handle, FileName, iIndex);
                 if (ptr != IntPtr.Zero)
                 {
-                    Icon gotIcon = Icon.FromHandle(ptr);
+                    Icon gotIcon = Icon.FromHandle(ptr).Clone() as Icon;
+                    NativeMethods.DestroyIcon(ptr);
                     return gotIcon;
                 }
             }
@@ -698,6 +703,7 @@ namespace userwebfiles
                     {
                         Icon icon = Icon.FromHandle(shinfo.hIcon);
                         imageList.Images.Add(icon);
+                        NativeMethods.DestroyIcon(shinfo.hIcon);
                     }
                 }
                 catch (Exception exception)
@@ -714,6 +720,7 @@ namespace userwebfiles
                     {
                         Icon icon2 = Icon.FromHandle(shinfo.hIcon);
                         imageList.Images.Add(icon2);
+                        NativeMethods.DestroyIcon(shinfo.hIcon);
                     }
                 }
                 catch (Exception exception2)
@@ -842,7 +849,7 @@ namespace userwebfiles
             {
                 if (this.ds_AllFileList.GetChanges() != null)
                 {
-                    if (selectedNode.Tag.ToString() != "*inbox")
+                    if (!"*inbox".Equals(selectedNode.Tag))
                     {
                         result = iCofferWebService.UpdateSharedFileList(credentials, this.ds_AllFileList);
                     }

@@ -208,8 +208,21 @@ namespace userwebfiles.Tests
                 Session.Select(w, Root + "\\研发项目\\设计文档");
                 Session.Click(w, "粘贴ToolStripMenuItem_Click");
                 CollectionAssert.AreEqual(new[] { "移动的文件.txt" }, Names(w));
+                Assert.AreEqual("3", Share(id)["PARENT_ID"]);
+                // 收件箱不收网盘文件，根目录收
+                Rows(w, "移动的文件.txt");
+                Session.Click(w, "剪切ToolStripMenuItem_Click");
+                using (var modal = new ModalHelper())
+                {
+                    Session.Select(w, Root + "\\收件箱");
+                    Session.Click(w, "粘贴ToolStripMenuItem_Click");
+                    CollectionAssert.AreEqual(new[] { "收件箱只能接收附件" }, modal.Messages);
+                }
+                Session.Select(w, Root);
+                Session.Click(w, "粘贴ToolStripMenuItem_Click");
+                CollectionAssert.Contains(Names(w), "移动的文件.txt");
             }
-            Assert.AreEqual("3", Share(id)["PARENT_ID"]);
+            Assert.AreEqual("0", Share(id)["PARENT_ID"]);
         }
 
         [TestMethod]
@@ -220,6 +233,7 @@ namespace userwebfiles.Tests
             using (webFiles w = Session.Open(Session.Admin))
             using (var modal = new ModalHelper { Result = DialogResult.Yes })
             {
+                long remain = Convert.ToInt64(Program.NetDiskInfos[4]);
                 Session.Select(w, Root + "\\公共资料");
                 Rows(w, "旧资料", "单个.txt");
                 Session.Click(w, "删除ToolStripMenuItem_Click");
@@ -229,6 +243,8 @@ namespace userwebfiles.Tests
                 Session.Click(w, "删除ToolStripMenuItem_Click");
                 Assert.AreEqual(0, Names(w).Length);
                 CollectionAssert.AreEqual(new[] { "真的要删除选中的文件吗?", "删除成功！", "真的要删除选中的文件吗?", "删除成功！" }, modal.Messages);
+                // 剩余容量加回删掉的两个文件、文件夹里的一个文件
+                Assert.AreEqual(remain + 3 * Store.BlockSize, Convert.ToInt64(Program.NetDiskInfos[4]));
             }
             DataSet ds = Store.Load();
             foreach (int id in new[] { dir, inner, file }) Assert.IsNull(ds.Tables[Store.Share].Rows.Find(id));
@@ -381,6 +397,12 @@ namespace userwebfiles.Tests
                 Session.Get<ToolStripComboBox>(w, "tscb_FileSize").SelectedIndex = 1;
                 Session.Click(w, "tsbt_search_Click");
                 CollectionAssert.AreEqual(new[] { "研发预算.xls" }, Names(w));
+                // 不填关键字与类型：只列文件，不列文件夹
+                Session.Get<ToolStripItem>(w, "tscb_AdSearchKey").Text = "";
+                Session.Get<ToolStripItem>(w, "tscb_FileType").Text = "";
+                Session.Click(w, "tsbt_search_Click");
+                CollectionAssert.Contains(Names(w), "研发预算.xls");
+                CollectionAssert.DoesNotContain(Names(w), "公共资料");
             }
         }
 

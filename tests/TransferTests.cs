@@ -2,6 +2,7 @@
 // 本地文件只放在 /mnt/c/tests2 下（我的电脑 → /mnt/c → tests2）。
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -156,6 +157,42 @@ namespace userwebfiles.Tests
                 CollectionAssert.AreEqual(new[] { "确定要下载这1个文件吗?", "文件 t2下载.bin 已存在，是否覆盖已有文件？" }, modal.Messages);
                 Assert.AreEqual(300000, new FileInfo(Dir + "/down/t2下载.bin").Length);
                 CollectionAssert.AreEqual(data, File.ReadAllBytes(Dir + "/down/t2下载.bin"));
+            }
+        }
+
+        [TestMethod]
+        public void DraggingProtectedFileOntoLocalFolderDownloadsIt()
+        {
+            byte[] data = Data(1000, 4);
+            Put("t2拖动.bin", data);
+            Directory.CreateDirectory(Dir + "/drag");
+            using (webFiles w = Session.Open(Session.Admin))
+            using (var modal = Yes())
+            {
+                CopyPaste(w, LocalNode, Public, "t2拖动.bin");
+                WaitDone(w);
+                DataSet ds = Store.Load();
+                ds.Tables[Store.Share].Rows.Cast<DataRow>().Single(r => (string)r["FILENAME"] == "t2拖动.bin")["PROTECTED"] = true;
+                Store.Save(ds);
+                Pick(w, Public);
+                Session.Click(w, "刷新toolStripMenuItem_Click");
+                TreeNode target = Session.Select(w, LocalNode + "\\drag");
+                Pick(w, Public, "t2拖动.bin");
+                DataGridView grid = Session.Get<DataGridView>(w, "dgv_FileList");
+                DataGridViewRow row = grid.SelectedRows[0];
+                Rectangle cell = grid.GetRowDisplayRectangle(row.Index, false);
+                Session.Call(w, "dgv_FileList_MouseDown", grid, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 60, cell.Y + 5, 0));
+                // 经过网盘根节点（顶层），到另一顶层节点之下的本地文件夹上松开
+                TreeView tree = Session.Get<TreeView>(w, "fileTreeView");
+                var dragged = new DataObject(row);
+                foreach (var step in new[] { Tuple.Create("fileTreeView_DragEnter", tree.Nodes[0]), Tuple.Create("fileTreeView_DragOver", target), Tuple.Create("fileTreeView_DragDrop", target) })
+                {
+                    step.Item2.EnsureVisible();
+                    Point p = tree.PointToScreen(new Point(step.Item2.Bounds.X + 2, step.Item2.Bounds.Y + 2));
+                    Session.Call(w, step.Item1, tree, new DragEventArgs(dragged, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                }
+                WaitDone(w);
+                CollectionAssert.AreEqual(data, File.ReadAllBytes(Dir + "/drag/t2拖动.bin"));
             }
         }
 
