@@ -531,7 +531,7 @@ namespace userwebfiles
                         if ((Boolean)(dgv_FileList.CurrentRow.Cells["PROTECTED"].Value) == true)
                         {                          
                             // 如果当前用户就是文件的作者，则把权限直接设为true，否则向后台索取权限
-                            if (dirAuthor.Contains(Program.UserUKSN) == true)
+                            if (Array.IndexOf(dirAuthor.Split('*'), Program.UserUKSN) >= 0)
                             { 
                                 Boolean[] results = this.GetUserPower(filename);
                                 Boolean dirModify = false;
@@ -634,7 +634,7 @@ namespace userwebfiles
                         if ((Boolean)(dgv_FileList.CurrentRow.Cells["PROTECTED"].Value) == true)
                         {                        
                             // 如果当前用户就是文件的作者，则把权限直接设为true，否则向后台索取权限
-                            if (dirAuthor.Contains(Program.UserUKSN) == true)
+                            if (Array.IndexOf(dirAuthor.Split('*'), Program.UserUKSN) >= 0)
                             {
                                 Boolean[] results = this.GetUserPower(filename);
                                 Boolean dirModify = false;

@@ -49,6 +49,7 @@ namespace userwebfiles
             {
                 MessageBox.Show("对不起，您的空间容量已达上限！");
                 this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
+                fs.Close();
                 return false;
             }
             if (filePath.IndexOf(".icoffer") > 0)
@@ -71,6 +72,7 @@ namespace userwebfiles
                 {
                     MessageBox.Show("对不起，不能上传其他用户的文件！");
                     this.Invoke((MethodInvoker)delegate { ds_TempSet.Tables["上传下载列表"].Rows.Remove(dr); });
+                    fs.Close();
                     return false;
                 }
                 string[] fileIdAndPath = new string[2];
@@ -100,16 +102,20 @@ namespace userwebfiles
                     {
                         MessageBox.Show(ee.ToString());
                         this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
+                        fs.Close();
                         return false;
                     }
                     
                 }
 
 
-                // 计算剩余网盘空间
-                Int64 remainVol = Convert.ToInt64(Program.NetDiskInfos[4]) - fileLength;
-                Program.NetDiskInfos[4] = Convert.ToString(remainVol);
-                iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
+                // 计算剩余网盘空间（只在新建上传时；继续上传时已算过，服务器的路径也已记下）
+                if (fileIdAndPath[1] != null)
+                {
+                    Int64 remainVol = Convert.ToInt64(Program.NetDiskInfos[4]) - fileLength;
+                    Program.NetDiskInfos[4] = Convert.ToString(remainVol);
+                    iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
+                }
 
                 // 取得服务器上的文件本地路径
                 string newUploadPath = dr[9].ToString();
@@ -352,14 +358,18 @@ namespace userwebfiles
                     {
                         MessageBox.Show(ee.ToString());
                         this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
+                        fs.Close();
                         return false;
                     }
                 }
 
-                // 计算剩余网盘空间
-                Int64 remainVol = Convert.ToInt64(Program.NetDiskInfos[4]) - fileLength;
-                Program.NetDiskInfos[4] = Convert.ToString(remainVol);
-                iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
+                // 计算剩余网盘空间（只在新建上传时；继续上传时已算过，服务器的路径也已记下）
+                if (fileIdAndPath[1] != null)
+                {
+                    Int64 remainVol = Convert.ToInt64(Program.NetDiskInfos[4]) - fileLength;
+                    Program.NetDiskInfos[4] = Convert.ToString(remainVol);
+                    iCofferWebService.UpdateRemainVolume(Program.NetDiskInfos[4], Program.UserCompany);
+                }
 
                 // 取得服务器上的文件本地路径
                 string newUploadPath = dr[9].ToString();
@@ -587,7 +597,8 @@ namespace userwebfiles
                     }
                 }
             }
-            if (backPri)
+            // A move deletes the local file only once the whole file is on the server.
+            if (backPri && !e.Cancel)
             {
                 DeleteFile(filePath);
                 CopyFrom = null;
@@ -643,7 +654,7 @@ namespace userwebfiles
             FileStream fs;
             try
             {
-                fs = new FileStream(pd, FileMode.OpenOrCreate, FileAccess.Write);
+                fs = new FileStream(pd, dataBlockStartPosition > 0 ? FileMode.OpenOrCreate : FileMode.Create, FileAccess.Write);
                 // 写入文件流位置从0开始，续传从关闭后的位置
                 fs.Position = dataBlockStartPosition;
             }
@@ -670,6 +681,12 @@ namespace userwebfiles
                 catch (Exception ee)
                 {
                     bytData_filecontent = null;
+                }
+                // A block the server cannot give pauses the download, as a failed upload block does.
+                if (bytData_filecontent == null)
+                {
+                    e.Cancel = true;
+                    break;
                 }
                 if (bytData_filecontent != null)
                 {
@@ -699,6 +716,7 @@ namespace userwebfiles
                     {
                         MessageBox.Show("解密出错！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         dr[3] = "暂停下载";
+                        fs.Close();
                         return false;
                     }
 
@@ -751,7 +769,8 @@ namespace userwebfiles
                 string[] fileInfo = { dr[0].ToString(), dr[7].ToString() };
                 iCofferWebService.LOG_DownloadFile(userInfo, fileInfo);
             }
-            if (backPri)
+            // A move deletes the server copy only once the whole file is here.
+            if (backPri && workDone >= dataBlockEndPosition)
             {
                 string[] temp1 = thisFilePath.Split('\\');
                 thisFilePath = String.Join("\\\\", temp1);
@@ -868,6 +887,12 @@ namespace userwebfiles
                 {
                     bytData_filecontent = null;
                 }
+                // A block the server cannot give pauses the download, as a failed upload block does.
+                if (bytData_filecontent == null)
+                {
+                    e.Cancel = true;
+                    break;
+                }
                 if (bytData_filecontent != null)
                 {
                     //传输块，计算当前剩余时间和传输速率  到－由于ICOFFER文件或PDF等文件有很多小的数据报，因此不用考虑在此乘2
@@ -899,6 +924,7 @@ namespace userwebfiles
                     {
                         MessageBox.Show("解密出错！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         this.Invoke((MethodInvoker)delegate { dr[3] = "暂停下载"; });
+                        fs.Close();
                         return false;
                     }
 
@@ -957,7 +983,8 @@ namespace userwebfiles
                 iCofferWebService.LOG_DownloadFile(userInfo, fileInfo);
                 
             }
-            if (backPri)
+            // A move deletes the server copy only once the whole file is here.
+            if (backPri && workDone >= dataBlockEndPosition)
             {
                 string[] temp1 = thisFilePath.Split('\\');
                 thisFilePath = String.Join("\\\\", temp1);

@@ -401,16 +401,15 @@ namespace userwebfiles
 
             DataTable dt = ds_AllFileList.Tables["filedirpower"];
             DataRow[] drPower = dt.Select("FILE_ID = " + "'" + fileid + "'" + "and USER_UKSN=" + "'" + Program.UserUKSN + "'");
-            if (drPower != null)
+            // Without a row of its own the user has none of the rights.
+            if (drPower.Length > 0)
             {
                 for (int i = 0; i < 4; i++)
                 {
                     power[i] = (bool)drPower[0][3 + i];
                 }
-                return power;
             }
-            else
-                return null;
+            return power;
 
         }
 
@@ -433,7 +432,7 @@ namespace userwebfiles
                 if (Program.UserRole == "1" || leaderFlag)
                     return true;
                 else
-                    return drChange[10].ToString().Contains(Program.UserUKSN);
+                    return Array.IndexOf(drChange[10].ToString().Split('*'), Program.UserUKSN) >= 0;
             }
             else
                 return true;
@@ -546,7 +545,11 @@ namespace userwebfiles
                         if (File.Exists(d))
                             File.Delete(d); //直接删除其中的文件  
                         else
+                        {
                             info = DeleteFolder(d);   //递归删除子文件夹  
+                            // A sub-folder that could not be emptied keeps this one too.
+                            if (info != "") return info;
+                        }
                     }
                     catch (IOException ep)
                     {

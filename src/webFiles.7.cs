@@ -30,9 +30,9 @@ namespace userwebfiles
             else
             {
                 // Both values are tick counts in milliseconds since startup, so the difference is
-                // the idle time. When the call fails the result is 0, which reads as "just
-                // active".
-                return System.Environment.TickCount - (long)vLastInputInfo.dwTime;                
+                // the idle time. It is taken in 32 bits, so it stays right when the count wraps.
+                // When the call fails the result is 0, which reads as "just active".
+                return unchecked((uint)System.Environment.TickCount - vLastInputInfo.dwTime);                
             }            
         }
         private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
@@ -194,9 +194,8 @@ namespace userwebfiles
                 }
                 else if (HistoryIndex == ExploreHistory.Count - 1) //当前在最初浏览窗口，删除反向的所有记录
                 {
-                    // This removes HistoryIndex - 1 entries from the front, not HistoryIndex. With
-                    // 4 entries and HistoryIndex 3, it removes 2 and leaves 2 entries.
-                    ExploreHistory.RemoveRange(0, HistoryIndex - 1);
+                    // The HistoryIndex newer entries go, so the current one is left at index 0.
+                    ExploreHistory.RemoveRange(0, HistoryIndex);
                     HistoryIndex = 0;
                 }
                 else                                                //当前在中间浏览窗口，删除所有记录，保留当前所处窗口
@@ -659,10 +658,9 @@ namespace userwebfiles
         /// <param name="e"></param>
         private void webFiles_FormClosing(object sender, FormClosingEventArgs e)
         {            
-            // Every task still uploading, downloading or waiting to do either blocks the close
-            // until the user confirms. Sends are not counted here, so a running send never
-            // triggers the prompt.
-            DataRow[] undoneRows = ds_TempSet.Tables["上传下载列表"].Select("状态='正在上传' or 状态='正在下载'or 状态='等待上传'or 状态='等待下载'");
+            // Every task still uploading, downloading, sending or waiting to do one of these blocks
+            // the close until the user confirms.
+            DataRow[] undoneRows = ds_TempSet.Tables["上传下载列表"].Select("状态='正在上传' or 状态='正在下载'or 状态='等待上传'or 状态='等待下载'or 状态='正在发送'or 状态='等待发送'");
             if (undoneRows.Length > 0)
             {
                // On OK each unfinished task is rewritten as paused. Its speed and remaining-time
@@ -679,6 +677,7 @@ namespace userwebfiles
                         if (drow[3].ToString() == "正在下载") drow[3] = "暂停下载";
                         if (drow[3].ToString() == "等待上传") drow[3] = "暂停上传";
                         if (drow[3].ToString() == "等待下载") drow[3] = "暂停下载";
+                        if (drow[3].ToString() == "正在发送" || drow[3].ToString() == "等待发送") drow[3] = "暂停发送";
                         drow[4] = "";
                         drow[6] = "";
                     }
@@ -719,6 +718,8 @@ namespace userwebfiles
         private void dgv_FileList_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             dragData = null;
+            // A double-click on a header or empty space with no row selected opens nothing.
+            if (dgv_FileList.SelectedRows.Count == 0) return;
             // A null Tag on the selected tree node means a local folder. Network folders carry an
             // id in the Tag, and "*inbox" marks the inbox.
             if (fileTreeView.SelectedNode.Tag == null)
@@ -753,7 +754,8 @@ namespace userwebfiles
                 {
                     System.Diagnostics.Process.Start(filePath);
                 }
-                catch (IOException er)
+                // A file with no associated program gives a Win32Exception.
+                catch (Exception er)
                 {
                     MessageBox.Show(er.ToString());
                 }
@@ -1000,10 +1002,14 @@ namespace userwebfiles
             }
             if (currentRow.Cells[3].Value.ToString() == "暂停发送")
             {
+                // Only one attachment is sent at a time, as for a new send; the row stays paused.
+                if (sendfile_backgroundWorker1.IsBusy)
+                {
+                    MessageBox.Show("对不起！您仅能同时发送一个附件\n您有一个附件正在发送，请稍后...", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
                 DataRow task = taskTable.Rows.Find(keys);
-                // The status is set from IsBusy before the start. If the send worker is already
-                // busy, RunWorkerAsync throws InvalidOperationException.
-                task[3] = sendfile_backgroundWorker1.IsBusy ? "等待发送" : "正在发送";
+                task[3] = "正在发送";
                 SendFileTask = task;
                 sendfile_backgroundWorker1.WorkerSupportsCancellation = true;
                 sendfile_backgroundWorker1.WorkerReportsProgress = true;

@@ -97,7 +97,7 @@ namespace userwebfiles
                         {
                             if (Convert.ToBoolean(ft.Rows[k][11]) == true)
                             {
-                                if (ft.Rows[k][10].ToString().Contains(Program.UserUKSN))
+                                if (Array.IndexOf(ft.Rows[k][10].ToString().Split('*'), Program.UserUKSN) >= 0)
                                 {
                                     continue;
                                 }
@@ -153,7 +153,7 @@ namespace userwebfiles
                         {
                             if (Convert.ToBoolean(dt.Rows[k][11]) == true)
                             {
-                                if (dt.Rows[k][10].ToString().Contains(Program.UserUKSN))
+                                if (Array.IndexOf(dt.Rows[k][10].ToString().Split('*'), Program.UserUKSN) >= 0)
                                 {
                                     continue;
                                 }
@@ -351,7 +351,7 @@ namespace userwebfiles
                     {
                         if (Convert.ToBoolean(st.Rows[k][11]) == true)
                         {
-                            if (st.Rows[k][10].ToString().Contains(Program.UserUKSN))
+                            if (Array.IndexOf(st.Rows[k][10].ToString().Split('*'), Program.UserUKSN) >= 0)
                             {
                                 continue;
                             }
@@ -451,7 +451,7 @@ namespace userwebfiles
             {
                 id = Convert.ToInt32(id1);
                 row = ds.Tables[0].Rows.Find(id);
-                if (row[10].ToString().Contains(Program.UserUKSN))
+                if (Array.IndexOf(row[10].ToString().Split('*'), Program.UserUKSN) >= 0)
                 {
                     return true;
                 }

@@ -87,6 +87,16 @@ namespace userwebfiles.Tests
                 Session.Select(w, Node + "\\browse");
                 CollectionAssert.AreEqual(new[] { "子目录", "数据.bin" }, Names(w, 0));
                 CollectionAssert.AreEqual(new[] { "", "1.50 K" }, Names(w, 1));
+                // 双击：没有选中的行时什么也不打开；打开文件出错（如没有关联程序）只提示
+                DataGridView grid = Grid(w);
+                Func<int, DataGridViewCellMouseEventArgs> click = row => new DataGridViewCellMouseEventArgs(0, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                grid.ClearSelection();
+                Session.Call(w, "dgv_FileList_CellMouseDoubleClick", grid, click(-1));
+                SelectRow(w, 0, "数据.bin");
+                using (new ModalHelper())
+                {
+                    Session.Call(w, "dgv_FileList_CellMouseDoubleClick", grid, click(1));
+                }
             }
         }
 

@@ -417,6 +417,8 @@ namespace userwebfiles.Tests
         {
             // 研发项目(2, 负责人李强) 下的保密文件夹，只列王芳
             int inner = Add("内部", 2, dir: true, prot: true, acl: Session.Staff2);
+            // 名单上只有一个编号更长、以王芳的编号开头的人
+            int other = Add("他组", 1, dir: true, prot: true, acl: Session.Staff2 + "1");
             using (webFiles w = Session.Open(Session.Admin))
             {
                 Assert.IsTrue(Access(w, 4) && Access(w, inner) && Leads(w, 4));
@@ -433,7 +435,7 @@ namespace userwebfiles.Tests
             using (webFiles w = Session.Open(Session.Staff2))
             {
                 Assert.IsTrue(Access(w, inner) && !Leads(w, inner), "列在名单上");
-                Assert.IsFalse(Access(w, 2));
+                Assert.IsFalse(Access(w, 2) || Access(w, other));
                 CollectionAssert.AreEqual(new[] { false, false, false, false }, Power(w, inner));
             }
         }

@@ -364,13 +364,15 @@ namespace userwebfiles.Tests
                 Assert.IsFalse(Store.Load().Tables[Store.Share].Rows.Cast<DataRow>().Any(r => (string)r["FILENAME"] == "t2暂停.bin"));
                 Assert.IsFalse(File.Exists(Store.BlockFile(path)));
 
-                // 上传暂停后继续
+                // 上传暂停后继续：剩余容量只减一次
+                long remain = Convert.ToInt64(Program.NetDiskInfos[4]);
                 CopyPaste(w, LocalNode, Public, "t2暂停.bin");
                 ListMenu(w, 0, "暂停ToolStripMenuItem_Click");
                 Session.WaitFor(() => State(w, 0) == "暂停上传");
                 ListMenu(w, 0, "继续ToolStripMenuItem_Click");
                 WaitDone(w);
                 CollectionAssert.AreEqual(data, Decrypt(StoredBytes(Stored("t2暂停.bin"))));
+                Assert.AreEqual(remain - data.Length, Convert.ToInt64(Program.NetDiskInfos[4]));
 
                 // 下载暂停：列表存入 UK0001.xml；删除则删掉本地的半截文件
                 CopyPaste(w, Public, LocalNode + "\\p", "t2暂停.bin");
@@ -394,6 +396,50 @@ namespace userwebfiles.Tests
                 ListMenu(w, 0, "继续ToolStripMenuItem_Click");
                 WaitDone(w);
                 CollectionAssert.AreEqual(data, File.ReadAllBytes(Dir + "/p/t2暂停.bin"));
+            }
+        }
+
+        /// <summary>在 from 选中 name，剪切，到 to 粘贴，随即暂停</summary>
+        static void CutPastePause(webFiles w, string from, string to, string name, string paused)
+        {
+            Pick(w, from, name);
+            Session.Click(w, "剪切ToolStripMenuItem_Click");
+            Session.Select(w, to);
+            Session.Click(w, "粘贴ToolStripMenuItem_Click");
+            ListMenu(w, 0, "暂停ToolStripMenuItem_Click");
+            Session.WaitFor(() => State(w, 0) == paused);
+        }
+
+        [TestMethod]
+        public void CutTransfersRemoveTheSourceOnlyWhenDone()
+        {
+            byte[] data = Data(140000, 10);
+            string source = Put("t2剪切.bin", data);
+            Put("t2缺块.bin", Data(1000, 11));
+            Directory.CreateDirectory(Dir + "/m");
+            using (webFiles w = Session.Open(Session.Admin))
+            using (var modal = Yes())
+            {
+                // 剪切上传、剪切下载暂停时，来源还在；完成后才删
+                CutPastePause(w, LocalNode, Public, "t2剪切.bin", "暂停上传");
+                Assert.IsTrue(File.Exists(source));
+                ListMenu(w, 0, "继续ToolStripMenuItem_Click");
+                WaitDone(w);
+                Assert.IsFalse(File.Exists(source));
+
+                CutPastePause(w, Public, LocalNode + "\\m", "t2剪切.bin", "暂停下载");
+                Assert.IsNotNull(Stored("t2剪切.bin"));
+                ListMenu(w, 0, "继续ToolStripMenuItem_Click");
+                WaitDone(w);
+                CollectionAssert.AreEqual(data, File.ReadAllBytes(Dir + "/m/t2剪切.bin"));
+                Assert.IsFalse(Store.Load().Tables[Store.Share].Rows.Cast<DataRow>().Any(r => (string)r["FILENAME"] == "t2剪切.bin"));
+
+                // 服务器给不出块（块文件没了）：下载暂停，不一直重试
+                CopyPaste(w, LocalNode, Public, "t2缺块.bin");
+                WaitDone(w);
+                File.Delete(Store.BlockFile((string)Stored("t2缺块.bin")["FILE_PATH"]));
+                CopyPaste(w, Public, LocalNode + "\\m", "t2缺块.bin");
+                Session.WaitFor(() => State(w, 0) == "暂停下载");
             }
         }
 
