@@ -444,6 +444,52 @@ namespace userwebfiles.Tests
         }
 
         [TestMethod]
+        public void PausedSendResumesOnlyWhileNoOtherSendRuns()
+        {
+            string[] names = { "t2附件甲.doc", "t2附件乙.doc" };
+            foreach (string n in names) Put(n, Data(300000, n.GetHashCode()));
+            try
+            {
+                using (webFiles w = Session.Open(Session.Admin))
+                using (var modal = Yes())
+                {
+                    modal.Answer = f =>
+                    {
+                        if (!(f is Form_Accessories)) return false;
+                        CheckedListBox users = Session.Get<CheckedListBox>(f, "clb_users");
+                        users.SetItemChecked(users.Items.IndexOf("李强"), true);
+                        Session.Click(f, "gb_send_Click");
+                        return true;
+                    };
+                    Pick(w, LocalNode, names[0]);
+                    Session.Click(w, "发送附件ToolStripMenuItem_Click");
+                    ListMenu(w, 0, "暂停ToolStripMenuItem_Click");
+                    Session.WaitFor(() => State(w, 0) == "暂停发送");
+                    // 另一个附件正在发送时，暂停的不能继续
+                    Pick(w, LocalNode, names[1]);
+                    Session.Click(w, "发送附件ToolStripMenuItem_Click");
+                    ListMenu(w, 0, "继续ToolStripMenuItem_Click");
+                    Assert.AreEqual("暂停发送", State(w, 0));
+                    Assert.IsTrue(modal.Messages.Last().StartsWith("对不起！您仅能同时发送一个附件"));
+                    Session.WaitFor(() => Tasks(w).Rows.Count == 1);
+                    ListMenu(w, 0, "继续ToolStripMenuItem_Click");
+                    WaitDone(w);
+                }
+                Assert.AreEqual(2, Store.Load().Tables[Store.Private].Rows.Cast<DataRow>().Count(r => names.Contains((string)r["FILENAME"])));
+            }
+            finally
+            {
+                DataSet ds = Store.Load();
+                foreach (DataRow r in ds.Tables[Store.Private].Rows.Cast<DataRow>().Where(r => names.Contains((string)r["FILENAME"])).ToList())
+                {
+                    File.Delete(Store.BlockFile((string)r["FILE_PATH"]));
+                    r.Delete();
+                }
+                Store.Save(ds);
+            }
+        }
+
+        [TestMethod]
         public void EmptyFileAndWholeBlockGoUpAndDown()
         {
             Put("t2空.bin", new byte[0]);
