@@ -66,24 +66,24 @@ namespace userwebfiles
                 Url =  "http://" + Program.Url + ":8888/companyService/Service.asmx"
             };
             // The first element of the result is shown as the sender in the list.
-            string [] str1 = this.icofferservice.GetUserInfo(this.senderid);
+            string [] senderInfo = this.icofferservice.GetUserInfo(this.senderid);
             try
             {
                 string extension = Path.GetExtension(this.filename);
                 // Maps the extension to its class name, then looks up that class's description. A
                 // missing key makes OpenSubKey return null and throws, so the catch falls back to
                 // a generic type.
-                string str3, str4;
-                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(extension)) str3 = (string) key.GetValue(null);
-                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(str3)) str4 = (string) key.GetValue(null);
+                string className, description;
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(extension)) className = (string) key.GetValue(null);
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(className)) description = (string) key.GetValue(null);
                 // Handles a class key that exists but has no default value.
-                if (str4 == null)
+                if (description == null)
                 {
                     this.filetype = extension + "文件";
                 }
                 else
                 {
-                    this.filetype = str4;
+                    this.filetype = description;
                 }
             }
             catch (Exception)
@@ -95,27 +95,27 @@ namespace userwebfiles
             if (this.filesize != "未完成")
             {
                 // Throws if the size is neither the incomplete marker nor a whole number.
-                long num = Convert.ToInt64(this.filesize);
-                if (num < (long) 0x400L)
+                long size = Convert.ToInt64(this.filesize);
+                if (size < 1024L)
                 {
-                    this.filesize = num.ToString() + "B";
+                    this.filesize = size.ToString() + "B";
                 }
-                else if (num < 0x100000L)
+                else if (size < 1048576L)
                 {
-                    this.filesize = Math.Round((double) (((double) Convert.ToInt64(num)) / 1024.0), 2) + "KB";
+                    this.filesize = Math.Round(size / 1024.0, 2) + "KB";
                 }
-                else if (num < 0x40000000L)
+                else if (size < 1073741824L)
                 {
-                    this.filesize = Math.Round((double) (((double) Convert.ToInt64(num)) / 1048576.0), 2) + "MB";
+                    this.filesize = Math.Round(size / 1048576.0, 2) + "MB";
                 }
-                else if (num >= 0x40000000L)
+                else if (size >= 1073741824L)
                 {
-                    num /= 0x100000L;
-                    this.filesize = Math.Round((double) (((double) Convert.ToInt64(num)) / 1024.0), 2) + "GB";
+                    size /= 1048576L;
+                    this.filesize = Math.Round(size / 1024.0, 2) + "GB";
                 }
             }
             // Column order here must match the five headers defined in InitializeComponent.
-            string[] items = new string[] { this.filename, this.filesize, this.filetype, str1[0], this.sendtime };
+            string[] items = new string[] { this.filename, this.filesize, this.filetype, senderInfo[0], this.sendtime };
             this.listView1.Items.Add(new ListViewItem(items));
             this.textBox1.Text = this.msg_text;
             if (this.filesize == "未完成")
@@ -161,9 +161,9 @@ namespace userwebfiles
             base.SuspendLayout();
             this.listView1.Columns.AddRange(new ColumnHeader[] { this.columnHeader1, this.columnHeader2, this.columnHeader3, this.columnHeader4, this.columnHeader5 });
             this.listView1.GridLines = true;
-            this.listView1.Location = new Point(0x20, 0x2f);
+            this.listView1.Location = new Point(32, 47);
             this.listView1.Name = "listView1";
-            this.listView1.Size = new Size(0x12d, 0x61);
+            this.listView1.Size = new Size(301, 97);
             this.listView1.TabIndex = 2;
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.View = View.Details;
@@ -178,31 +178,31 @@ namespace userwebfiles
             this.columnHeader5.Text = "发送时间";
             this.columnHeader5.Width = 150;
             this.label1.AutoSize = true;
-            this.label1.Location = new Point(0x1e, 0x15);
+            this.label1.Location = new Point(30, 21);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x41, 12);
+            this.label1.Size = new Size(65, 12);
             this.label1.TabIndex = 3;
             this.label1.Text = "附件信息：";
-            this.textBox1.Location = new Point(0x20, 220);
+            this.textBox1.Location = new Point(32, 220);
             this.textBox1.Multiline = true;
             this.textBox1.Name = "textBox1";
-            this.textBox1.Size = new Size(0x12d, 0x97);
+            this.textBox1.Size = new Size(301, 151);
             this.textBox1.TabIndex = 4;
             this.label2.AutoSize = true;
-            this.label2.Location = new Point(30, 0xba);
+            this.label2.Location = new Point(30, 186);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x35, 12);
+            this.label2.Size = new Size(53, 12);
             this.label2.TabIndex = 5;
             this.label2.Text = "短消息：";
-            this.glassButton1.Location = new Point(0x102, 0x18f);
+            this.glassButton1.Location = new Point(258, 399);
             this.glassButton1.Name = "glassButton1";
-            this.glassButton1.Size = new Size(0x4b, 0x17);
+            this.glassButton1.Size = new Size(75, 23);
             this.glassButton1.TabIndex = 6;
             this.glassButton1.Text = "取消";
             this.glassButton1.Click += new EventHandler(this.glassButton1_Click);
-            this.gb_download.Location = new Point(0x9b, 0x18f);
+            this.gb_download.Location = new Point(155, 399);
             this.gb_download.Name = "gb_download";
-            this.gb_download.Size = new Size(0x4b, 0x17);
+            this.gb_download.Size = new Size(75, 23);
             this.gb_download.TabIndex = 7;
             this.gb_download.Text = "下载附件";
             this.gb_download.Click += new EventHandler(this.gb_download_Click);            
@@ -210,7 +210,7 @@ namespace userwebfiles
             this.skinEngine1.SkinFile = null;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x167, 0x1b2);
+            base.ClientSize = new Size(359, 434);
             base.Controls.Add(this.gb_download);
             base.Controls.Add(this.glassButton1);            
             base.Controls.Add(this.label2);

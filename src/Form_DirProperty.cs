@@ -264,7 +264,7 @@ namespace userwebfiles
         {
             try
             {
-                IntPtr pIcon = (IntPtr)NativeMethods.ExtractIcon(Handle,FileName,iIndex);
+                IntPtr pIcon = NativeMethods.ExtractIcon(Handle,FileName,iIndex);
                 if (pIcon!= System.IntPtr.Zero)
                 { 
                     Icon icon = Icon.FromHandle(pIcon).Clone() as Icon;

@@ -199,9 +199,9 @@ namespace userwebfiles
                             }                          
                         }
                     }
-                    catch (Exception ee)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(ee.ToString());
+                        MessageBox.Show(ex.ToString());
                     }
                 }
             }
@@ -294,9 +294,9 @@ namespace userwebfiles
                     {
                         fsSource = new FileStream(sourceFilePath, FileMode.OpenOrCreate, FileAccess.Read);
                     }
-                    catch (Exception ees)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(ees.ToString());
+                        MessageBox.Show(ex.ToString());
                         return;
                     }
                     // 【创建目标文件（只写）】
@@ -305,10 +305,10 @@ namespace userwebfiles
                     {
                         fsDest = new FileStream(destFilePath, FileMode.Create, FileAccess.Write);
                     }
-                    catch (IOException eed)
+                    catch (IOException ex)
                     {
                         fsSource.Close();
-                        MessageBox.Show(eed.ToString());
+                        MessageBox.Show(ex.ToString());
                         return;
                     }
                     // 实现加密
@@ -394,9 +394,9 @@ namespace userwebfiles
                 {
                     fsSource = new FileStream(sourceFilePath, FileMode.OpenOrCreate, FileAccess.Read);
                 }
-                catch (IOException eeq)
+                catch (IOException ex)
                 {
-                    MessageBox.Show(eeq.ToString());
+                    MessageBox.Show(ex.ToString());
                     return;
                 }
                 fsSource.Read(FileTitleByte, 0, 12);
@@ -413,10 +413,10 @@ namespace userwebfiles
                 {
                     fsDest = new FileStream(destFilePath, FileMode.Create, FileAccess.Write);
                 }
-                catch (IOException eey)
+                catch (IOException ex)
                 {
                     fsSource.Close();
-                    MessageBox.Show(eey.ToString());
+                    MessageBox.Show(ex.ToString());
                     return;
                 }
 
@@ -512,9 +512,9 @@ namespace userwebfiles
                         {
                             allUserUksn = iCofferWebService.GetAllUserUksn(Program.UserCompany);
                         }
-                        catch (Exception ee)
+                        catch (Exception ex)
                         {
-                            MessageBox.Show(ee.ToString());
+                            MessageBox.Show(ex.ToString());
                             return;
                         }
                         // 创建文件属性窗口，同时显示文件信息	和设置权限窗口
@@ -746,9 +746,9 @@ namespace userwebfiles
                                 {
                                     ds_TempSet.Tables["上传下载列表"].Rows.Add(drTask);
                                 }
-                                catch (Exception eis)
+                                catch (Exception ex)
                                 {
-                                    MessageBox.Show(eis.ToString());
+                                    MessageBox.Show(ex.ToString());
                                     netFilesNameArray = null;
                                     netFilesPathArray = null;
                                     fileSizeArray = null;

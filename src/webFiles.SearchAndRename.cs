@@ -134,13 +134,13 @@ namespace userwebfiles
                 else
                 {
                     DataTable dt = new DataTable();
-                    DataRow[] result1;
+                    DataRow[] matches;
                     ///查找符合条件的所有文件的集合
-                    result1 = ds_AllFileList.Tables[0].Select("FILENAME like'%" + EscapeLikeValue(this.SearchKey) + "%'and COMPANY_NAME ='" + EscapeFilterValue(Program.UserCompany) + "'and FILE_TYPE='1'");
+                    matches = ds_AllFileList.Tables[0].Select("FILENAME like'%" + EscapeLikeValue(this.SearchKey) + "%'and COMPANY_NAME ='" + EscapeFilterValue(Program.UserCompany) + "'and FILE_TYPE='1'");
                     dt = ds_AllFileList.Tables[0].Clone();
-                    for (int i = 0; i < result1.Length; i++)
+                    for (int i = 0; i < matches.Length; i++)
                     {
-                        dt.ImportRow(result1[i]);
+                        dt.ImportRow(matches[i]);
                     }
                     if (dt.Rows.Count == 0)
                     {
@@ -195,8 +195,8 @@ namespace userwebfiles
                     MessageBox.Show("请输入关键字");
                     return;
                 }
-                DataTable st1 = new DataTable();
-                DataTable st = new DataTable();
+                DataTable nameMatches = new DataTable();
+                DataTable results = new DataTable();
                 string SearchString = null;
                 // The advanced keyword takes precedence over the main search box. When both are
                 // empty, every file of the company matches.
@@ -217,11 +217,11 @@ namespace userwebfiles
                 }
                 //搜索文件表
                 DataRow[] rows = ds_AllFileList.Tables[0].Select(SearchString);
-                //复制搜索关键字指定的表结构,然后把搜索结果拷贝到st1(temp)
-                st1 = ds_AllFileList.Tables[0].Clone();
+                //复制搜索关键字指定的表结构,然后把搜索结果拷贝到nameMatches
+                nameMatches = ds_AllFileList.Tables[0].Clone();
                 for (int i = 0; i < rows.Length; i++)
                 {
-                    st1.ImportRow(rows[i]);
+                    nameMatches.ImportRow(rows[i]);
                 }
                 ///根据创建时间查找
                 if (tscb_CreateTime.SelectedIndex == 0)
@@ -254,25 +254,25 @@ namespace userwebfiles
                     SearchString = string.Format("CREATE_TIME >'{0}'", datetime.ToString());
                 }
 
-                // The date filter runs over st1, the name matches, so the two criteria combine.
-                rows = st1.Select(SearchString);
-                st = ds_AllFileList.Tables[0].Clone();
+                // The date filter runs over the name matches, so the two criteria combine.
+                rows = nameMatches.Select(SearchString);
+                results = ds_AllFileList.Tables[0].Clone();
                 for (int i = 0; i < rows.Length; i++)
                 {
-                    st.ImportRow(rows[i]);
+                    results.ImportRow(rows[i]);
                 }
                 ///根据类型查找.
                 if (tscb_FileType.Text != "")
                 {
-                    int a = st.Rows.Count;
+                    int a = results.Rows.Count;
                     // a is the live row count. It is lowered together with i on each removal so
                     // the loop stops at the shrunken end.
                     for (int i = 0; i < a; i++)
                     {
-                        string typename = Path.GetExtension(st.Rows[i][1].ToString());
+                        string typename = Path.GetExtension(results.Rows[i][1].ToString());
                         if (!typename.Equals(tscb_FileType.Text))
                         {
-                            st.Rows.Remove(st.Rows[i]);
+                            results.Rows.Remove(results.Rows[i]);
                             i--;
                             a--;
                         }
@@ -283,19 +283,19 @@ namespace userwebfiles
                 {
                     // Rows whose size reads "未完成" are never converted to a number and never
                     // removed, so they pass every size filter.
-                    int a = st.Rows.Count;
+                    int a = results.Rows.Count;
                     switch (tscb_FileSize.SelectedIndex)
                     {
                         case 1:
                             for (int i = 0; i < a; i++)
                             {
-                                if (st.Rows[i][2].ToString() != "未完成")
+                                if (results.Rows[i][2].ToString() != "未完成")
                                 {
-                                    long filesize = Convert.ToInt64(st.Rows[i][2]);
+                                    long filesize = Convert.ToInt64(results.Rows[i][2]);
                                     // Index 1 keeps files up to 100 KB, which is 102,400 bytes.
                                     if (filesize > 100 * 1024)
                                     {
-                                        st.Rows.Remove(st.Rows[i]);
+                                        results.Rows.Remove(results.Rows[i]);
                                         i--;
                                         a--;
                                     }
@@ -305,13 +305,13 @@ namespace userwebfiles
                         case 2:
                             for (int i = 0; i < a; i++)
                             {
-                                if (st.Rows[i][2].ToString() != "未完成")
+                                if (results.Rows[i][2].ToString() != "未完成")
                                 {
-                                    long filesize = Convert.ToInt64(st.Rows[i][2]);
+                                    long filesize = Convert.ToInt64(results.Rows[i][2]);
                                     // Index 2 keeps files up to 10 MB, which is 10,485,760 bytes.
                                     if (filesize > 10 * 1024 * 1024)
                                     {
-                                        st.Rows.Remove(st.Rows[i]);
+                                        results.Rows.Remove(results.Rows[i]);
                                         i--;
                                         a--;
                                     }
@@ -321,13 +321,13 @@ namespace userwebfiles
                         case 3:
                             for (int i = 0; i < a; i++)
                             {
-                                if (st.Rows[i][2].ToString() != "未完成")
+                                if (results.Rows[i][2].ToString() != "未完成")
                                 {
-                                    long filesize = Convert.ToInt64(st.Rows[i][2]);
+                                    long filesize = Convert.ToInt64(results.Rows[i][2]);
                                     // Index 3 keeps files of 10 MB and more.
                                     if (filesize < 10 * 1024 * 1024)
                                     {
-                                        st.Rows.Remove(st.Rows[i]);
+                                        results.Rows.Remove(results.Rows[i]);
                                         i--;
                                         a--;
                                     }
@@ -340,56 +340,56 @@ namespace userwebfiles
                 }
                 // This empty check runs before the ACL filter. A result that becomes empty only
                 // after ACL removal is still bound, as an empty grid.
-                if (st.Rows.Count == 0)
+                if (results.Rows.Count == 0)
                 {
                     MessageBox.Show("对不起，没有找到你要搜索的文件");
                     return;
                 }
                 if (power[0] == false)
                 {
-                    for (int k = 0; k < st.Rows.Count; k++)
+                    for (int k = 0; k < results.Rows.Count; k++)
                     {
-                        if (Convert.ToBoolean(st.Rows[k][11]) == true)
+                        if (Convert.ToBoolean(results.Rows[k][11]) == true)
                         {
-                            if (Array.IndexOf(st.Rows[k][10].ToString().Split('*'), Program.UserUKSN) >= 0)
+                            if (Array.IndexOf(results.Rows[k][10].ToString().Split('*'), Program.UserUKSN) >= 0)
                             {
                                 continue;
                             }
                             else
                             {
-                                if (isParentAcl(st.Rows[k][0].ToString(), ds_AllFileList) == false)
+                                if (isParentAcl(results.Rows[k][0].ToString(), ds_AllFileList) == false)
                                 {
-                                    st.Rows.Remove(st.Rows[k]);
+                                    results.Rows.Remove(results.Rows[k]);
                                     k--;
                                 }
                             }
                         }
                         else
                         {
-                            if (ParentIsProtected(st.Rows[k][0].ToString(), ds_AllFileList) == false)
+                            if (ParentIsProtected(results.Rows[k][0].ToString(), ds_AllFileList) == false)
                             {
                                 continue;
                             }
                             else
                             {
-                                if (isParentAcl(st.Rows[k][0].ToString(), ds_AllFileList) == false)
+                                if (isParentAcl(results.Rows[k][0].ToString(), ds_AllFileList) == false)
                                 {
-                                    st.Rows.Remove(st.Rows[k]);
+                                    results.Rows.Remove(results.Rows[k]);
                                     k--;
                                 }
                             }
                         }
                     }
                 }
-                // Tests st1, the name matches, not the final table st.
-                if (st1.Rows.Count == 0)
+                // Tests the name matches, not the final results.
+                if (nameMatches.Rows.Count == 0)
                 {
                     MessageBox.Show("对不起，没有找到你要搜索的文件");
                     return;
                 }
                 // Columns 0 and 5 through 12 hold ids, flags and ACL data. They are hidden after
                 // the result is bound, because binding rebuilds the columns.
-                dgv_FileList.DataSource = st;
+                dgv_FileList.DataSource = results;
                 dgv_FileList.Columns[0].Visible = false;
                 dgv_FileList.Columns[5].Visible = false;
                 dgv_FileList.Columns[6].Visible = false;
@@ -446,16 +446,16 @@ namespace userwebfiles
         {
             object id = Convert.ToInt32(fileid);
             DataRow row = null;
-            string id1 = GetParentID(fileid);
-            while (id1 != "0")
+            string parentId = GetParentID(fileid);
+            while (parentId != "0")
             {
-                id = Convert.ToInt32(id1);
+                id = Convert.ToInt32(parentId);
                 row = ds.Tables[0].Rows.Find(id);
                 if (Array.IndexOf(row[10].ToString().Split('*'), Program.UserUKSN) >= 0)
                 {
                     return true;
                 }
-                id1 = row[7].ToString();
+                parentId = row[7].ToString();
             }
             return false;
         }
@@ -730,31 +730,31 @@ namespace userwebfiles
             // Every active or queued transfer counts. After confirmation, each one is switched to
             // its paused state and the columns 4 and 6 are cleared. WriteStateToXML then saves the
             // queue before the process ends.
-            DataRow[] selectedRow1 = ds_TempSet.Tables["上传下载列表"].Select("状态='正在上传' or 状态='正在下载'or 状态='等待上传'or 状态='等待下载'");
-            if (selectedRow1.Length > 0)
+            DataRow[] activeTasks = ds_TempSet.Tables["上传下载列表"].Select("状态='正在上传' or 状态='正在下载'or 状态='等待上传'or 状态='等待下载'");
+            if (activeTasks.Length > 0)
             {
-                if (MessageBox.Show("您有" + selectedRow1.Length.ToString() + "个任务正在进行，要退出吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                if (MessageBox.Show("您有" + activeTasks.Length.ToString() + "个任务正在进行，要退出吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
-                    foreach (DataRow st in selectedRow1)
+                    foreach (DataRow task in activeTasks)
                     {
-                        if (st[3].ToString() == "正在上传")
+                        if (task[3].ToString() == "正在上传")
                         {
-                            st[3] = "暂停上传";
+                            task[3] = "暂停上传";
                         }
-                        if (st[3].ToString() == "正在下载")
+                        if (task[3].ToString() == "正在下载")
                         {
-                            st[3] = "暂停下载";
+                            task[3] = "暂停下载";
                         }
-                        if (st[3].ToString() == "等待上传")
+                        if (task[3].ToString() == "等待上传")
                         {
-                            st[3] = "暂停上传";
+                            task[3] = "暂停上传";
                         }
-                        if (st[3].ToString() == "等待下载")
+                        if (task[3].ToString() == "等待下载")
                         {
-                            st[3] = "暂停下载";
+                            task[3] = "暂停下载";
                         }
-                        st[4] = "";
-                        st[6] = "";
+                        task[4] = "";
+                        task[6] = "";
                     }
                     WriteStateToXML();
                 }
@@ -852,8 +852,8 @@ namespace userwebfiles
                     {
                         if (fileType == "1")
                         {
-                            string changeValue1 = changeValue.Substring(changeValue.LastIndexOf(".") + 1);
-                            if (changeValue1.ToString() != originalValue.ToString())
+                            string newExtension = changeValue.Substring(changeValue.LastIndexOf(".") + 1);
+                            if (newExtension != originalValue)
                             {
                                 if (MessageBox.Show("如果改变文件扩展名，可能导致文件不可用。确实要更改吗？", "重命名", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
                                 {
@@ -940,8 +940,8 @@ namespace userwebfiles
                     {
                         if (dgv_FileList.SelectedRows[0].Cells[0].Value.ToString().Length > 3)
                         {
-                            string changeValue1 = changeValue.Substring(changeValue.LastIndexOf(".") + 1);
-                            if (changeValue1.ToString() != originalValue.ToString())
+                            string newExtension = changeValue.Substring(changeValue.LastIndexOf(".") + 1);
+                            if (newExtension != originalValue)
                             {
                                 if (dgv_FileList.SelectedRows[0].Cells[1].Value.ToString() != "")
                                 {
@@ -1093,16 +1093,16 @@ namespace userwebfiles
         {
             object id = Convert.ToInt32(fileid);
             DataRow row = null;
-            string id1 = GetParentID(fileid);
-            while (id1 != "0")
+            string parentId = GetParentID(fileid);
+            while (parentId != "0")
             {
-                id = Convert.ToInt32(id1);
+                id = Convert.ToInt32(parentId);
                 row = ds.Tables[0].Rows.Find(id);
                 if (Convert.ToBoolean(row[11]) == true)
                 {
                     return true;
                 }
-                id1 = row[7].ToString();
+                parentId = row[7].ToString();
             }
             return false;
         }

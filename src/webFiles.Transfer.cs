@@ -98,9 +98,9 @@ namespace userwebfiles
                     {
                         fileIdAndPath[0] = iCofferWebService.GetFileIdByPath(dr[9].ToString());
                     }
-                    catch (Exception ee)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(ee.ToString());
+                        MessageBox.Show(ex.ToString());
                         this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
                         fs.Close();
                         return false;
@@ -185,8 +185,8 @@ namespace userwebfiles
                                 workDonePrevious += fileDataByes.Length;
 
                                 // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
-                                double ggg = (fileLength - workDonePrevious) * timecost / 131088d;
-                                TimeSpan tsUpload = TimeSpan.FromSeconds(ggg);
+                                double remainSeconds = (fileLength - workDonePrevious) * timecost / 131088d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                                 dr[6] = tsUpload.ToString();
 
                                 // 如果文件长度=0，进度条置100
@@ -241,7 +241,7 @@ namespace userwebfiles
                         {  
                             serverReturnValue = iCofferWebService.uploadWebFilesBlockNew(dr[9].ToString(), filePahtOfNet, tempString, thisPart, fileDataByes);
                         }
-                        catch (Exception ee)
+                        catch (Exception ex)
                         {
                             serverReturnValue = false;
                         }
@@ -272,8 +272,8 @@ namespace userwebfiles
                                 workDonePrevious += uploadChunk;
 
                                 // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                                double vv = (fileLength - workDonePrevious) * timecost / 131088d;
-                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                double remainSeconds = (fileLength - workDonePrevious) * timecost / 131088d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                                 dr[6] = tsUpload.ToString().Substring(0, 8);
 
                                 // 如果文件长度=0，进度条置100
@@ -354,9 +354,9 @@ namespace userwebfiles
                     {
                         fileIdAndPath[0] = iCofferWebService.GetFileIdByPath(dr[9].ToString());
                     }
-                    catch (Exception ee)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(ee.ToString());
+                        MessageBox.Show(ex.ToString());
                         this.Invoke((MethodInvoker)delegate { dr[3] = "暂停上传"; });
                         fs.Close();
                         return false;
@@ -420,7 +420,7 @@ namespace userwebfiles
                             serverReturnValue = iCofferWebService.uploadWebFilesBlockNew(dr[9].ToString(), filePahtOfNet, tempString, thisPart, encryptedData131072);
                         }
 
-                        catch (Exception ee)
+                        catch (Exception ex)
                         {
                             serverReturnValue = false;
                         }
@@ -455,8 +455,8 @@ namespace userwebfiles
                                 incryptedLength += encryptedData131072.Length;
 
                                 // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                                double vv = (fileLength - workDonePrevious) * timecost / 131072d;
-                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                double remainSeconds = (fileLength - workDonePrevious) * timecost / 131072d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                                 dr[6] = tsUpload.ToString().Substring(0, 8);
 
                                 // 如果文件长度=0，进度条置100
@@ -511,7 +511,7 @@ namespace userwebfiles
                         {
                             serverReturnValue = iCofferWebService.uploadWebFilesBlockNew(dr[9].ToString(), filePahtOfNet, tempString, thisPart, tempdata);
                         }
-                        catch (Exception ee)
+                        catch (Exception ex)
                         {
                             serverReturnValue = false;
                         }
@@ -544,8 +544,8 @@ namespace userwebfiles
                                 incryptedLength += tempdata.Length;
 
                                 // 计算传输速率  把当前速率*100用来调整剩余时间的精确度
-                                double vv = (fileLength - workDonePrevious) * timecost / 131072d;
-                                TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                                double remainSeconds = (fileLength - workDonePrevious) * timecost / 131072d;
+                                TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                                 dr[6] = tsUpload.ToString();
 
                                 // 如果文件长度=0，进度条置100
@@ -678,7 +678,7 @@ namespace userwebfiles
                 {
                     bytData_filecontent = iCofferWebService.DownloadFileData(dr[9].ToString(), workDone);
                 }
-                catch (Exception ee)
+                catch (Exception ex)
                 {
                     bytData_filecontent = null;
                 }
@@ -731,8 +731,8 @@ namespace userwebfiles
                     workDone += 131088;
 
                     // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
-                    double ggg = (dataBlockEndPosition - workDone) * timecost / 131088d;
-                    TimeSpan tsUpload = TimeSpan.FromSeconds(ggg);
+                    double remainSeconds = (dataBlockEndPosition - workDone) * timecost / 131088d;
+                    TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                     dr[6] = tsUpload.ToString().Substring(0, 8);
 
                     // 如果文件长度=0，进度条置100
@@ -883,7 +883,7 @@ namespace userwebfiles
                 {
                     bytData_filecontent = iCofferWebService.downloadUserWebFilesBlockNew(dr[9].ToString(), filePathOfNet, tempString, numberOfSeqments, workDone);
                 }
-                catch (Exception ee)
+                catch (Exception ex)
                 {
                     bytData_filecontent = null;
                 }
@@ -941,8 +941,8 @@ namespace userwebfiles
                     this.Invoke((MethodInvoker)delegate
                     {
                         // 传输速率DTSB 把当前速率*100用来调整剩余时间的精确度
-                        double vv = (dataBlockEndPosition - workDone) * timecost / 131088d;
-                        TimeSpan tsUpload = TimeSpan.FromSeconds(vv);
+                        double remainSeconds = (dataBlockEndPosition - workDone) * timecost / 131088d;
+                        TimeSpan tsUpload = TimeSpan.FromSeconds(remainSeconds);
                         dr[6] = tsUpload.ToString().Substring(0, 8);
 
                         // 如果文件长度=0，进度条置100
@@ -1047,9 +1047,9 @@ namespace userwebfiles
 		public static string GetMd5Str(string ConvertString)
 	    {
 		    MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-		    string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)), 4, 8);
-		    t2 = t2.Replace("-", "");
-		    return t2;
+		    string hash = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)), 4, 8);
+		    hash = hash.Replace("-", "");
+		    return hash;
 	    }
 	    private bool downloadFilesEncrypt(BackgroundWorker worker, System.ComponentModel.DoWorkEventArgs e)
         {

@@ -25,44 +25,44 @@ namespace userwebfiles
             {
                 // Cell 1 holds the name that the shell is asked about. The shell resolves the icon
                 // from the extension, so the file does not have to exist locally.
-                string s = this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString();
-                string str2 = "1";
-                // Fallback stock icon from shell32, used when the row is not a plain file (str2 is
+                string fileName = this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString();
+                string fileFlag = "1";
+                // Fallback stock icon from shell32, used when the row is not a plain file (fileFlag is
                 // not "1").
                 Icon icon = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
                 // Column 5 is read only when the bound table has more than five columns. Otherwise
                 // every row is treated as a file.
                 if (this.dgv_FileList.Columns.Count > 5)
                 {
-                    str2 = this.dgv_FileList.Rows[e.RowIndex].Cells[5].Value.ToString();
+                    fileFlag = this.dgv_FileList.Rows[e.RowIndex].Cells[5].Value.ToString();
                 }
                 // The private "*inbox" list always shows file icons, whatever column 5 holds.
                 if (this.selectedNode.Tag.ToString() == "*inbox")
                 {
-                    str2 = "1";
+                    fileFlag = "1";
                 }
-                if (str2 == "1")
+                if (fileFlag == "1")
                 {
                     icon.Dispose();
-                    icon = GetIcon(s, false);
+                    icon = GetIcon(fileName, false);
                 }
                 // The icon rectangle is square, with its side equal to the row height, so the icon
                 // scales with the row height.
                 Rectangle rect = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
-                using (Brush brush = new SolidBrush(this.dgv_FileList.GridColor))
+                using (Brush gridBrush = new SolidBrush(this.dgv_FileList.GridColor))
                 {
-                    using (Brush brush2 = new SolidBrush(e.CellStyle.BackColor))
+                    using (Brush backBrush = new SolidBrush(e.CellStyle.BackColor))
                     {
-                        using (Pen pen = new Pen(brush, 2f))
+                        using (Pen gridPen = new Pen(gridBrush, 2f))
                         {
-                            e.Graphics.FillRectangle(brush2, e.CellBounds);
+                            e.Graphics.FillRectangle(backBrush, e.CellBounds);
                             // The three points draw the right edge and then the bottom edge,
                             // replacing the grid lines that the default painting would have drawn.
-                            Point point = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
-                            Point point2 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
-                            Point point3 = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
-                            Point[] points = new Point[] { point, point2, point3 };
-                            e.Graphics.DrawLines(pen, points);
+                            Point topRight = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
+                            Point bottomRight = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
+                            Point bottomLeft = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
+                            Point[] points = new Point[] { topRight, bottomRight, bottomLeft };
+                            e.Graphics.DrawLines(gridPen, points);
                             e.Graphics.DrawIcon(icon, rect);
                             icon.Dispose();
                             // Setting Handled stops the default header painting, so the fill and
@@ -85,31 +85,31 @@ namespace userwebfiles
                 {
                     path = path + @"\";
                 }
-                Icon iconLarge = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
+                Icon icon = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
                 // An empty size cell marks a directory row (InitLocalFileList writes "" for
                 // folders), so folders keep the stock icon. A drive row with a non-empty volume
                 // label also gets its icon from the shell.
                 if (this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString() != "")
                 {
-                    iconLarge.Dispose();
-                    iconLarge = GetIcon(path, false);
+                    icon.Dispose();
+                    icon = GetIcon(path, false);
                 }
-                Rectangle rectangle3 = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
-                using (Brush brush3 = new SolidBrush(this.dgv_FileList.GridColor))
+                Rectangle rect = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Height, e.CellBounds.Height);
+                using (Brush gridBrush = new SolidBrush(this.dgv_FileList.GridColor))
                 {
-                    using (Brush brush4 = new SolidBrush(e.CellStyle.BackColor))
+                    using (Brush backBrush = new SolidBrush(e.CellStyle.BackColor))
                     {
-                        using (Pen pen2 = new Pen(brush3, 2f))
+                        using (Pen gridPen = new Pen(gridBrush, 2f))
                         {
-                            e.Graphics.FillRectangle(brush4, e.CellBounds);
-                            Point point4 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
-                            Point point5 = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
-                            Point point6 = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
-                            Point[] array = new Point[] { point4, point5, point6 };
-                            e.Graphics.DrawLines(pen2, array);
-                            e.Graphics.DrawIcon(iconLarge, rectangle3);
-                            e.Graphics.DrawString("123", e.CellStyle.Font, Brushes.Crimson, (float) (e.CellBounds.Left + 20), (float) e.CellBounds.Top, StringFormat.GenericDefault);
-                            iconLarge.Dispose();
+                            e.Graphics.FillRectangle(backBrush, e.CellBounds);
+                            Point topRight = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top);
+                            Point bottomRight = new Point(e.CellBounds.Left + e.CellBounds.Width, e.CellBounds.Top + e.CellBounds.Height);
+                            Point bottomLeft = new Point(e.CellBounds.Left, e.CellBounds.Top + e.CellBounds.Height);
+                            Point[] points = new Point[] { topRight, bottomRight, bottomLeft };
+                            e.Graphics.DrawLines(gridPen, points);
+                            e.Graphics.DrawIcon(icon, rect);
+                            e.Graphics.DrawString("123", e.CellStyle.Font, Brushes.Crimson, e.CellBounds.Left + 20, e.CellBounds.Top, StringFormat.GenericDefault);
+                            icon.Dispose();
                             e.Handled = true;
                         }
                     }
@@ -127,34 +127,34 @@ namespace userwebfiles
             this.fileTreeView.Nodes.Add(node);
             // Image indices: 1 is used for A:, 3 for G:, and 2 for every other drive. Both the
             // normal and the selected image use the same index.
-            int num = 2;
-            int num2 = 2;
+            int imageIndex = 2;
+            int selectImageIndex = 2;
             string[] logicalDrives = Directory.GetLogicalDrives();
             for (int i = 0; i < logicalDrives.Length; i++)
             {
                 if (logicalDrives[i] == @"A:\")
                 {
-                    num = 1;
-                    num2 = 1;
+                    imageIndex = 1;
+                    selectImageIndex = 1;
                 }
                 else if (logicalDrives[i] == @"G:\")
                 {
-                    num = 3;
-                    num2 = 3;
+                    imageIndex = 3;
+                    selectImageIndex = 3;
                 }
                 else
                 {
-                    num = 2;
-                    num2 = 2;
+                    imageIndex = 2;
+                    selectImageIndex = 2;
                 }
                 // "C:\" is trimmed to "C:" so that FullPath builds as "我的电脑\C:\dir". The trailing
                 // separator is added back where paths are resolved.
                 logicalDrives[i] = logicalDrives[i].Trim(new char[] { '\\' });
-                TreeNode node2 = new TreeNode(logicalDrives[i], num, num2);
-                this.fileTreeView.Nodes[1].Nodes.Add(node2);
+                TreeNode driveNode = new TreeNode(logicalDrives[i], imageIndex, selectImageIndex);
+                this.fileTreeView.Nodes[1].Nodes.Add(driveNode);
                 // Each drive's first level of folders is loaded up front, so the expand glyph
                 // shows before the user opens the drive.
-                this.AddLocalDiskSubDirs(node2);
+                this.AddLocalDiskSubDirs(driveNode);
             }
             this.fileTreeView.EndUpdate();
         }
@@ -165,15 +165,15 @@ namespace userwebfiles
         private void AddLocalDiskSubDirs(TreeNode tn)
         {
             tn.Nodes.Clear();
-            string str = tn.FullPath + @"\";
+            string path = tn.FullPath + @"\";
             // Strips the five-character root prefix "我的电脑" plus its separator. Example:
             // "我的电脑\C:\Windows\" becomes "C:\Windows\". This only holds for nodes under the local
             // root.
-            str = str.Remove(0, 5);
+            path = path.Remove(0, 5);
             DirectoryInfo[] infoArray;
             try
             {
-                infoArray = new DirectoryInfo(str).GetDirectories();
+                infoArray = new DirectoryInfo(path).GetDirectories();
             }
             catch
             {
@@ -183,11 +183,11 @@ namespace userwebfiles
             }
             int imageIndex = 4;
             int selectImageIndex = 5;
-            foreach (DirectoryInfo info2 in infoArray)
+            foreach (DirectoryInfo dir in infoArray)
             {
                 // Recycle-bin folders use image 6 in both states. Ordinary folders switch between
                 // 4 and 5 on selection.
-                if (((info2.Name == "RECYCLER") || (info2.Name == "RECYCLED")) || (info2.Name == "Recycled"))
+                if (((dir.Name == "RECYCLER") || (dir.Name == "RECYCLED")) || (dir.Name == "Recycled"))
                 {
                     imageIndex = 6;
                     selectImageIndex = 6;
@@ -197,7 +197,7 @@ namespace userwebfiles
                     imageIndex = 4;
                     selectImageIndex = 5;
                 }
-                TreeNode node = new TreeNode(info2.Name, imageIndex, selectImageIndex);
+                TreeNode node = new TreeNode(dir.Name, imageIndex, selectImageIndex);
                 tn.Nodes.Add(node);
             }
         }
@@ -213,16 +213,16 @@ namespace userwebfiles
             this.localFileList.Columns.Add("类型");
             this.localFileList.Columns.Add("容量");
             this.localFileList.Columns.Add("剩余空间");
-            foreach (ManagementObject obj2 in new ManagementObjectSearcher(new SelectQuery("select * from win32_logicaldisk")).Get())
+            foreach (ManagementObject disk in new ManagementObjectSearcher(new SelectQuery("select * from win32_logicaldisk")).Get())
             {
                 DataRow row = this.localFileList.NewRow();
-                row[0] = obj2["name"].ToString();
+                row[0] = disk["name"].ToString();
                 try
                 {
                     // Reading properties of a drive with no media can throw, for example an empty
                     // optical drive. That case is shown as "设备未准备好" instead of aborting the whole
                     // list.
-                    row[1] = obj2["VolumeName"].ToString();
+                    row[1] = disk["VolumeName"].ToString();
                 }
                 catch
                 {
@@ -230,7 +230,7 @@ namespace userwebfiles
                 }
                 try
                 {
-                    string dtype = obj2["DriveType"].ToString();
+                    string dtype = disk["DriveType"].ToString();
                     // These are the Win32_LogicalDisk DriveType codes 0 through 6. Any other code
                     // leaves the cell empty, because there is no default case.
                     switch (dtype)
@@ -277,7 +277,7 @@ namespace userwebfiles
                 {
                     // Size and FreeSpace are null for a not-ready drive. The resulting exception
                     // is caught and shown as not ready.
-                    row[3] = CountSize(Convert.ToInt64(obj2["Size"].ToString()));
+                    row[3] = CountSize(Convert.ToInt64(disk["Size"].ToString()));
                 }
                 catch
                 {
@@ -285,7 +285,7 @@ namespace userwebfiles
                 }
                 try
                 {
-                    row[4] = CountSize(Convert.ToInt64(obj2["FreeSpace"].ToString()));
+                    row[4] = CountSize(Convert.ToInt64(disk["FreeSpace"].ToString()));
                 }
                 catch
                 {
@@ -302,10 +302,7 @@ namespace userwebfiles
         /// </summary>
         private string GetSizeUseUnit(string size)
         {
-            double num = Convert.ToDouble(size);
-            string str = num.ToString("N");
-            string[] strArray = str.Split(new char[] { ',' });
-            string str2 = "0";
+            string[] strArray = Convert.ToDouble(size).ToString("N").Split(new char[] { ',' });
             switch (strArray.GetUpperBound(0))
             {
                 case 0:
@@ -323,7 +320,7 @@ namespace userwebfiles
                 case 4:
                     return (strArray[0] + "." + strArray[1].Substring(0, 2) + " T");
             }
-            return str2;
+            return "0";
         }
         /// <summary>
         /// Binary units with two decimals. Example: 1536 gives "1.50 K" and 3221225472 gives "3.00
@@ -332,25 +329,21 @@ namespace userwebfiles
         internal static string CountSize(long Size)
         {
             string str = "";
-            long num = 0L;
-            num = Size;
-            if (num < 1024.0)
+            if (Size < 1024.0)
             {
-                str = num.ToString("F2") + " Byte";
+                str = Size.ToString("F2") + " Byte";
             }
-            else if ((num >= 1024.0) && (num < 1048576L))
+            else if ((Size >= 1024.0) && (Size < 1048576L))
             {
-                double num2 = ((double) num) / 1024.0;
-                str = num2.ToString("F2") + " K";
+                str = (Size / 1024.0).ToString("F2") + " K";
             }
-            else if ((num >= 1048576L) && (num < 1073741824L))
+            else if ((Size >= 1048576L) && (Size < 1073741824L))
             {
-                double num3 = (((double) num) / 1024.0) / 1024.0;
-                str = num3.ToString("F2") + " M";
+                str = (Size / 1024.0 / 1024.0).ToString("F2") + " M";
             }
-            else if (num >= 1073741824L)
+            else if (Size >= 1073741824L)
             {
-                str = ((((double) num) / 1024.0) / 1024.0 / 1024.0).ToString("F2") + " G";
+                str = (Size / 1024.0 / 1024.0 / 1024.0).ToString("F2") + " G";
             }
             return str;
         }
@@ -366,18 +359,18 @@ namespace userwebfiles
             this.localFileList.Columns.Add("文件大小");
             this.localFileList.Columns.Add("创建时间");
             this.localFileList.Columns.Add("访问时间");
-            string str = tn.FullPath + @"\";
-            str = str.Remove(0, 5);
-            DirectoryInfo info = new DirectoryInfo(str);
+            string path = tn.FullPath + @"\";
+            path = path.Remove(0, 5);
+            DirectoryInfo dir = new DirectoryInfo(path);
             try
             {
-                foreach (DirectoryInfo info2 in info.GetDirectories())
+                foreach (DirectoryInfo subDir in dir.GetDirectories())
                 {
                     DataRow row = this.localFileList.NewRow();
-                    row[0] = info2.Name;
+                    row[0] = subDir.Name;
                     row[1] = "";
-                    row[2] = info2.CreationTime.ToString();
-                    row[3] = info2.LastAccessTime.ToString();
+                    row[2] = subDir.CreationTime.ToString();
+                    row[3] = subDir.LastAccessTime.ToString();
                     this.localFileList.Rows.Add(row);
                 }
             }
@@ -388,50 +381,49 @@ namespace userwebfiles
                 // returns false silently, leaving the grid bound to the old data.
                 return false;
             }
-            DirectoryInfo info3 = new DirectoryInfo(str);
-            FileInfo[] infoArray;
+            FileInfo[] files;
             try
             {
-                infoArray = info3.GetFiles();
+                files = dir.GetFiles();
             }
             catch
             {
                 return false;
             }
-            foreach (FileInfo info4 in infoArray)
+            foreach (FileInfo file in files)
             {
-                DataRow row2 = this.localFileList.NewRow();
-                string name = info4.Name;
+                DataRow row = this.localFileList.NewRow();
+                string name = file.Name;
                 // pagefile.sys is listed without size or dates, which avoids reading details of
                 // the locked page file.
                 if (!name.Equals("pagefile.sys"))
                 {
-                    row2[0] = name;
-                    row2[1] = CountSize(info4.Length);
-                    row2[2] = info4.CreationTime.ToString();
-                    row2[3] = info4.LastAccessTime.ToString();
+                    row[0] = name;
+                    row[1] = CountSize(file.Length);
+                    row[2] = file.CreationTime.ToString();
+                    row[3] = file.LastAccessTime.ToString();
                 }
                 else
                 {
-                    row2[0] = name;
-                    row2[1] = "未知大小";
-                    row2[2] = "未知日期";
-                    row2[3] = "未知日期";
+                    row[0] = name;
+                    row[1] = "未知大小";
+                    row[2] = "未知日期";
+                    row[3] = "未知日期";
                 }
-                this.localFileList.Rows.Add(row2);
+                this.localFileList.Rows.Add(row);
             }
             this.dgv_FileList.DataSource = this.localFileList;
             // The grid has to be bound before this loop, because the rows it styles are the grid
             // rows created by the binding.
-            foreach (DataGridViewRow row3 in this.dgv_FileList.Rows)
+            foreach (DataGridViewRow gridRow in this.dgv_FileList.Rows)
             {
-                string str3 = row3.Cells[0].Value.ToString();
-                string str4 = row3.Cells[1].Value.ToString();
+                string name = gridRow.Cells[0].Value.ToString();
+                string size = gridRow.Cells[1].Value.ToString();
                 // Files ending in ".icoffer" are tinted. Folder rows are skipped because their
                 // size cell is "".
-                if (((str4 != "") && (str3.IndexOf('.') != -1)) && (str3.Substring(str3.LastIndexOf('.')) == ".icoffer"))
+                if (((size != "") && (name.IndexOf('.') != -1)) && (name.Substring(name.LastIndexOf('.')) == ".icoffer"))
                 {
-                    row3.DefaultCellStyle.BackColor = Color.FromArgb(0xff, 230, 220);
+                    gridRow.DefaultCellStyle.BackColor = Color.FromArgb(0xff, 230, 220);
                 }
             }
             return true;
@@ -445,14 +437,12 @@ namespace userwebfiles
             this.fileTreeView.BeginUpdate();
             if (e.Node.Tag != null)
             {
-                int level = e.Node.Level;
-                if (level > 0)
+                if (e.Node.Level > 0)
                 {
                     // A network folder the user can't access is not expanded. isSelected makes the
                     // following AfterSelect skip its own access-denied message, so the user sees
                     // it only once.
-                    bool flag = this.CanAccessDir(e.Node.Tag.ToString());
-                    if (!flag)
+                    if (!this.CanAccessDir(e.Node.Tag.ToString()))
                     {
                         this.canExpand = false;
                         this.isSelected = true;
@@ -467,9 +457,9 @@ namespace userwebfiles
             }
             else
             {
-                foreach (TreeNode node2 in e.Node.Nodes)
+                foreach (TreeNode node in e.Node.Nodes)
                 {
-                    this.AddLocalDiskSubDirs(node2);
+                    this.AddLocalDiskSubDirs(node);
                 }
             }
             this.fileTreeView.EndUpdate();
@@ -491,11 +481,9 @@ namespace userwebfiles
                 if (this.dragData != null)
                 {
                     Thread.Sleep(100);
-                    bool flag;
                     if (this.fileTreeView.SelectedNode.Tag != null)
                     {
-                        flag = this.CanAccessDir(this.fileTreeView.SelectedNode.Tag.ToString());
-                        if (flag)
+                        if (this.CanAccessDir(this.fileTreeView.SelectedNode.Tag.ToString()))
                         {
                             this.fileTreeView.SelectedNode.BackColor = Color.Gray;
                             this.fileTreeView.SelectedNode.Expand();
@@ -509,7 +497,7 @@ namespace userwebfiles
                 }
                 else
                 {
-                    bool flag2 = true;
+                    bool listLoaded = true;
                     if (e.Node.Tag != null)
                     {
                         this.tsbt_localdecrypt.Enabled = false;
@@ -519,8 +507,7 @@ namespace userwebfiles
                         this.tsbt_copy.Enabled = true;
                         this.tsbt_cut.Enabled = true;
                         string tag = this.fileTreeView.SelectedNode.Tag.ToString();
-                        bool flag3 = this.CanAccessDir(tag);
-                        if (!flag3)
+                        if (!this.CanAccessDir(tag))
                         {
                             if (!this.isSelected)
                             {
@@ -543,18 +530,13 @@ namespace userwebfiles
                         }
                         else
                         {
-                            string str2 = e.Node.FullPath;
-                            // Strips the root name and its separator from FullPath. The result is
-                            // kept in str2.
-                            str2 = str2.Remove(0, Program.NetDiskInfos[0].Length + 1);
-                            string str3 = e.Node.Tag.ToString();
                             // "*inbox" is the private list. Paste is disabled there, and the
                             // private data source is used instead of a parent filter.
-                            if (str3 != "*inbox")
+                            if (tag != "*inbox")
                             {
                                 this.粘贴ToolStripMenuItem.Enabled = this.CopyFrom != null;
                                 this.tsbt_paste.Enabled = this.CopyFrom != null;
-                                string filter = string.Format("PARENT_ID ='{0}'", str3);
+                                string filter = string.Format("PARENT_ID ='{0}'", tag);
                                 this.SetDgvForFileShared(filter);
                             }
                             else
@@ -581,7 +563,7 @@ namespace userwebfiles
                         this.粘贴ToolStripMenuItem.Enabled = this.CopyFrom != null;
                         this.tsbt_paste.Enabled = this.CopyFrom != null;
                         this.dgv_FileList.DataSource = null;
-                        flag2 = this.InitLocalFileList(e.Node);
+                        listLoaded = this.InitLocalFileList(e.Node);
                         this.tsbt_delete.Enabled = true;
                         this.tsbt_NewDir.Enabled = true;
                         this.tsbt_copy.Enabled = true;
@@ -590,15 +572,13 @@ namespace userwebfiles
                     // The history is updated only when the list loaded. A failed local read leaves
                     // the address bar unchanged.
                     this.isClick = true;
-                    if (flag2)
+                    if (listLoaded)
                     {
                         this.isClick = true;
                         string path = this.fileTreeView.SelectedNode.FullPath;
-                        object obj2 = new object();
-                        obj2 = path;
                         // Rows.Find requires "浏览记录" to have a primary key. The path is the key, so
                         // each visited path is added only once.
-                        DataRow row = this.ds_TempSet.Tables["浏览记录"].Rows.Find(obj2);
+                        DataRow row = this.ds_TempSet.Tables["浏览记录"].Rows.Find(path);
                         if (row == null)
                         {
                             row = this.ds_TempSet.Tables["浏览记录"].NewRow();
@@ -674,8 +654,7 @@ namespace userwebfiles
         {
             try
             {
-                IntPtr ptr;
-                ptr = NativeMethods.ExtractIcon(this.Handle, FileName, iIndex);
+                IntPtr ptr = NativeMethods.ExtractIcon(this.Handle, FileName, iIndex);
                 if (ptr != IntPtr.Zero)
                 {
                     Icon gotIcon = Icon.FromHandle(ptr).Clone() as Icon;
@@ -696,10 +675,10 @@ namespace userwebfiles
             {
                 // The struct size is passed as a fixed 100 rather than Marshal.SizeOf. A return
                 // value of 0 means the shell found nothing, and then no image is added.
-                int num = (int)((IntPtr)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x4100));
+                int result = (int)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x4100);
                 try
                 {
-                    if (num > 0)
+                    if (result > 0)
                     {
                         Icon icon = Icon.FromHandle(shinfo.hIcon);
                         imageList.Images.Add(icon);
@@ -713,19 +692,19 @@ namespace userwebfiles
             }
             else
             {
-                int num2 = (int)((IntPtr)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x101));
+                int result = (int)NativeMethods.SHGetFileInfo(FileName, 0, ref shinfo, 100, 0x101);
                 try
                 {
-                    if (num2 > 0)
+                    if (result > 0)
                     {
-                        Icon icon2 = Icon.FromHandle(shinfo.hIcon);
-                        imageList.Images.Add(icon2);
+                        Icon icon = Icon.FromHandle(shinfo.hIcon);
+                        imageList.Images.Add(icon);
                         NativeMethods.DestroyIcon(shinfo.hIcon);
                     }
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    MessageBox.Show(exception2.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(exception.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
@@ -749,8 +728,7 @@ namespace userwebfiles
             {
                 return string.Empty;
             }
-            string s = GetErrorString(n);
-            return string.Format("{0}", s);
+            return GetErrorString(n);
         }
         private string MoveFileOrDir(string src, string tar)
         {
@@ -767,8 +745,7 @@ namespace userwebfiles
             {
                 return string.Empty;
             }
-            string s = GetErrorString(n);
-            return string.Format("{0}", s);
+            return GetErrorString(n);
         }
         /// <summary>
         /// Sends src to the Recycle Bin where possible (FOF_ALLOWUNDO). On failure the error text
@@ -787,8 +764,7 @@ namespace userwebfiles
             {
                 return string.Empty;
             }
-            string s = GetErrorString(n);
-            return string.Format("{0}({1})", s, src);
+            return string.Format("{0}({1})", GetErrorString(n), src);
         }
         /// <summary>
         /// SHFileOperation returns its own codes rather than GetLastError values. Known codes map
@@ -800,7 +776,7 @@ namespace userwebfiles
             {
                 return string.Empty;
             }
-            string hexstr = n.ToString("X").ToUpper();
+            string hexstr = n.ToString("X");
 
             switch (hexstr)
             {
