@@ -423,7 +423,7 @@ namespace userwebfiles
                 // size cell is "".
                 if (((size != "") && (name.IndexOf('.') != -1)) && (name.Substring(name.LastIndexOf('.')) == ".icoffer"))
                 {
-                    gridRow.DefaultCellStyle.BackColor = Color.FromArgb(0xff, 230, 220);
+                    gridRow.DefaultCellStyle.BackColor = Color.FromArgb(255, 230, 220);
                 }
             }
             return true;
