@@ -27,8 +27,8 @@ namespace userwebfiles
                 // from the extension, so the file does not have to exist locally.
                 string fileName = this.dgv_FileList.Rows[e.RowIndex].Cells[1].Value.ToString();
                 string fileFlag = "1";
-                // Fallback stock icon from shell32, used when the row is not a plain file (fileFlag is
-                // not "1").
+                // Fallback stock icon from shell32, used when the row is not a plain file
+                // (fileFlag is not "1").
                 Icon icon = this.myExtractIcon(@"%SystemRoot%\system32\shell32.dll", 3);
                 // Column 5 is read only when the bound table has more than five columns. Otherwise
                 // every row is treated as a file.
